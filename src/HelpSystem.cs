@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class HelpSystem : MonoBehaviour
+{
+	public TextMesh helpText;
+
+	private int oldModalID;
+
+	// Used for initialization
+	void Start()
+	{
+		SimpleHelper.SetY(base.gameObject.transform, 15f);
+	}
+	
+	// Called once per frame
+	void Update()
+	{	
+	}
+
+	/// <summary>
+	/// The panel is snapped back to y 15 on every call, so it always slides in from the same place.
+	/// </summary>
+	public void ShowHelp(string textID)
+	{
+		SimpleHelper.SetY(base.gameObject.transform, 15f);
+
+		string thing = DataModel.gameEngine.GetDialogLine(textID);
+		// Both the "\N" and "\n" escapes in the dialog text become real line breaks before sizing.
+		thing = thing.Replace("\\N", "\n");
+		thing = thing.Replace("\\n", "\n");
+
+		this.helpText.text = DataModel.ResolveTextSize(thing, 85);
+
+		iTween.MoveTo(
+			base.gameObject, 
+			iTween.Hash(
+				"y", 
+				0f, 
+				"time", 
+				0.5f, 
+				"easetype", 
+				iTween.EaseType.linear
+			)
+		);
+	}
+
+	public void Close()
+	{
+		iTween.MoveTo(
+			base.gameObject, 
+			iTween.Hash(
+				"y", 
+				15f, 
+				"time", 
+				0.5f, 
+				"easetype", 
+				iTween.EaseType.linear
+			)
+		);
+	}
+}
