@@ -1,0 +1,5 @@
+/// <summary>
+/// Listed by DataModel.costumeRefs; nothing reads one.
+/// </summary>
+public class CostumeReferences {
+}

@@ -1,0 +1,38 @@
+// Stand-in for the Spine runtime's skeleton renderer: nothing is drawn; it keeps the current skin
+// and animation so that they can be shown.
+using UnityEngine;
+
+public class SkeletonAnimation : MonoBehaviour
+{
+	public Spine.Skeleton skeleton = new Spine.Skeleton();
+	public Spine.AnimationState state = new Spine.AnimationState();
+}
+
+namespace Spine
+{
+	public class Skeleton
+	{
+		public string skin = string.Empty;
+
+		public void SetSkin(string skinName)
+		{
+			skin = skinName;
+		}
+
+		public void SetSlotsToSetupPose()
+		{
+		}
+	}
+
+	public class AnimationState
+	{
+		public string animation = string.Empty;
+		public bool loop;
+
+		public void SetAnimation(int trackIndex, string animationName, bool loop)
+		{
+			animation = animationName;
+			this.loop = loop;
+		}
+	}
+}

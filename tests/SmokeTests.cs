@@ -1,0 +1,12 @@
+using Xunit;
+
+public class SmokeTests
+{
+	[Fact]
+	public void RoomStarts()
+	{
+		using (Game game = new Game()) {
+			Assert.Contains("Playing Dialog STORY1", game.output);
+		}
+	}
+}
