@@ -202,7 +202,7 @@ public static class RoomScene
 	/// </summary>
 	static T Panel<T>(string title, string helpID, float z = 0f) where T : MonoBehaviour, new()
 	{
-		GameObject root = Make(title, null, 0f, 15f, z);
+		GameObject root = Make(title + " Panel", null, 0f, 15f, z);
 		T panel = global::Build.Add<T>(root);
 		Text(title + " Title", root.transform, -9f, 4.6f, title.ToUpper());
 		if (helpID != null) {
@@ -467,11 +467,11 @@ public static class RoomScene
 		string[] scenes = { "Testing games", "Comic Market", "Convention", "Expo", "Working at the burger bar", "Hairdressing",
 			"Office work", "Researching", "(unused)", "Contest", "Relaxing", "X-Mas party", "Sewing" };
 		closeUp.taskAnimations = scenes.Select(name => Text("Animation " + name, closeUp.closeupWindow.transform, -3f, 2f, "[" + name + "]").gameObject).ToArray();
-		foreach (GameObject animation in closeUp.taskAnimations) {
-			animation.SetActive(false);
-		}
 		string[] particles = { "books", "phone", "hearts" };
 		closeUp.taskParticles = particles.Select(name => Text("Particles " + name, closeUp.closeupWindow.transform, 2f, 2f, "(" + name + ")").gameObject).ToArray();
+		foreach (GameObject shown in closeUp.taskAnimations.Concat(closeUp.taskParticles)) {
+			shown.SetActive(false);
+		}
 		int[] skeletonScenes = { 1, 2, 3, 9, 12 };
 		closeUp.skellyWags = skeletonScenes.Select(scene => global::Build.Add<SkeletonAnimation>(Make("Skeleton", closeUp.taskAnimations[scene].transform, 0f, -2f))).ToArray();
 		closeUp.sewingMachine = Picture("Closeup Sewing Machine", closeUp.taskAnimations[12].transform, 2f, -2f);

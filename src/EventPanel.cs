@@ -142,7 +142,7 @@ public class EventPanel : MonoBehaviour {
 					DataModel.money -= currentEvent.price;
 					DataModel.totalSpend += currentEvent.price;
 					currentEvent.status = 1;
-					DataModel.gameEngine.AchivementCheck("totalSpend");
+					DataModel.gameEngine.AchivementCheck("spend10k");
 
 					DataModel.SaveGame();
 				}

@@ -512,7 +512,7 @@ public class HUDShoppingRevised : MonoBehaviour {
 			UpdateCostumeStock();
 			
 			// achivements
-			DataModel.gameEngine.AchivementCheck("totalSpend");
+			DataModel.gameEngine.AchivementCheck("spend10k");
 			
 			// save
 			DataModel.SaveGame();

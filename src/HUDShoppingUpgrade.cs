@@ -144,7 +144,7 @@ public class HUDShoppingUpgrade : MonoBehaviour {
 					RunUpgrade (currentStockItem.id);
 					
 					// achivement
-					DataModel.gameEngine.AchivementCheck("totalSpend");
+					DataModel.gameEngine.AchivementCheck("spend10k");
 				}
 				else {
 					// insufficient funds

@@ -11,7 +11,7 @@ using Xunit;
 public sealed class Game : IDisposable
 {
 	readonly string home = Directory.GetCurrentDirectory();
-	public readonly Runner runner;
+	public Runner runner;
 	public string output;
 
 	public Game(string scene = "MainGame", int seed = 1)
@@ -20,6 +20,14 @@ public sealed class Game : IDisposable
 		Directory.CreateDirectory(folder);
 		Directory.SetCurrentDirectory(folder);
 		UnityEngine.Random.InitState(seed);
+		runner = new Runner(scene, out output);
+	}
+
+	/// <summary>
+	/// Starts the game again in the same working directory, as a player who comes back.
+	/// </summary>
+	public void Restart(string scene = "MainGame")
+	{
 		runner = new Runner(scene, out output);
 	}
 
@@ -41,8 +49,40 @@ public sealed class Game : IDisposable
 		return Do("look");
 	}
 
+	/// <summary>
+	/// Whether a visible text reads exactly so.
+	/// </summary>
+	public bool Sees(string text)
+	{
+		return ("\n" + Look()).Contains("\n  " + text + "\n");
+	}
+
+	/// <summary>
+	/// Clicks through the open dialog and popups until neither is showing.
+	/// </summary>
+	public void Dismiss()
+	{
+		for (int i = 0; i < 30 && (Sees("Next") || Sees("OK")); i++) {
+			Do(Sees("Next") ? "click Next" : "click OK");
+		}
+	}
+
+	/// <summary>
+	/// Runs a scheduled week to its results, dismissing what shows on the way.
+	/// </summary>
+	public void RunWeek()
+	{
+		Do("click \"Run Week\"");
+		for (int i = 0; i < 60 && !Look().Contains("WEEK COMPLETE"); i++) {
+			Do("wait 3");
+			Dismiss();
+		}
+		Do("wait 1");
+	}
+
 	public void Dispose()
 	{
+		File.WriteAllText("/tmp/testlog-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt", output);
 		Directory.SetCurrentDirectory(home);
 	}
 }

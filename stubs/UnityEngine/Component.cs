@@ -82,7 +82,8 @@ namespace UnityEngine
 			try {
 				chosen.Invoke(this, chosen.GetParameters().Length == 0 ? null : new object[] { value });
 			} catch (TargetInvocationException error) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error.InnerException).Throw();
+				// As in Unity, a script's exception is logged and the game goes on.
+				Debug.Log(error.InnerException);
 			}
 			return true;
 		}
@@ -133,7 +134,13 @@ namespace UnityEngine
 		/// </summary>
 		internal bool Step()
 		{
-			if (!routine.MoveNext()) {
+			bool more = false;
+			try {
+				more = routine.MoveNext();
+			} catch (Exception error) {
+				Debug.Log(error);
+			}
+			if (!more) {
 				finished = true;
 				return false;
 			}
