@@ -269,7 +269,7 @@ public class Runner
 	{
 		GameObject found = null;
 		foreach (GameObject item in Engine.Objects) {
-			if (found == null && (item.name == target || Shown(TextOf(item)) == target)) {
+			if ((item.name == target || Shown(TextOf(item)) == target) && (found == null || !found.activeInHierarchy && item.activeInHierarchy)) {
 				found = item;
 			}
 		}

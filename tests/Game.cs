@@ -80,9 +80,21 @@ public sealed class Game : IDisposable
 		Do("wait 1");
 	}
 
+	/// <summary>
+	/// A component of the scene object with that name.
+	/// </summary>
+	public static T Part<T>(string name)
+	{
+		foreach (UnityEngine.GameObject item in UnityEngine.Engine.Objects) {
+			if (item.name == name && item.GetComponent<T>() != null) {
+				return item.GetComponent<T>();
+			}
+		}
+		return default(T);
+	}
+
 	public void Dispose()
 	{
-		File.WriteAllText("/tmp/testlog-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt", output);
 		Directory.SetCurrentDirectory(home);
 	}
 }

@@ -22,10 +22,9 @@ public class MakingTests
 			Assert.True(game.Sees("A classic black sailor suit."));
 			Assert.Contains("Sewing [Easy] / Patterns [Easy] /", game.Look());
 			Assert.True(game.Sees("Cotton"));
-			int rows = game.Look().Split('\n').Length;
-			game.Do("click \"Scroll Down\"", "click \"Scroll Down\"", "click \"Scroll Down\"");
-			Assert.NotEqual(rows, game.Look().Split('\n').Length);
-			game.Do("click \"Scroll Up\"", "click \"Scroll Up\"", "click \"Scroll Up\"", "click \"Sailor Uniform\"", "click \"Make This Costume\"");
+			Assert.Contains("Scroll Down 2", game.Do("click \"Scroll Down\"", "click \"Scroll Down\""));
+			Assert.Contains("Scroll Up 0", game.Do("click \"Scroll Up\"", "click \"Scroll Up\"", "click \"Scroll Up\""));
+			game.Do("click \"Sailor Uniform\"", "click \"Make This Costume\"");
 			Assert.True(game.Sees("Now Making Sailor Uniform"));
 			Assert.Equal("sailor", DataModel.currentCostume.reference.id);
 
