@@ -200,13 +200,15 @@ public static class RoomScene
 	/// A panel: a root object with its title, a close button and, on the main panels, a "?" help
 	/// button.
 	/// </summary>
-	static T Panel<T>(string title, string helpID, float z = 0f) where T : MonoBehaviour, new()
+	static T Panel<T>(string title, string helpID, float z = 0f, bool closes = true) where T : MonoBehaviour, new()
 	{
 		GameObject root = Make(title + " Panel", null, 0f, 15f, z);
 		T panel = global::Build.Add<T>(root);
 		Text(title + " Title", root.transform, -9f, 4.6f, title.ToUpper());
-		if (helpID != null) {
+		if (closes) {
 			Button("Close", root.transform, 9f, 4.6f, engine.gameObject, "CloseCurrentPanel");
+		}
+		if (helpID != null) {
 			Button("?", root.transform, 8f, 4.6f, help, "ShowHelp", helpID);
 		}
 		return panel;
@@ -415,7 +417,7 @@ public static class RoomScene
 		Button("<", root, -6.5f, 4.6f, calendar.gameObject, "Left");
 		Button(">", root, 3f, 4.6f, calendar.gameObject, "Right");
 
-		EventPanel panel = Panel<EventPanel>("Event Details", null, -2f);
+		EventPanel panel = Panel<EventPanel>("Event Details", null, -2f, false);
 		hud.eventScreen = panel.gameObject;
 		panel.gameEngine = engine;
 		Transform eventRoot = panel.transform;
@@ -457,11 +459,10 @@ public static class RoomScene
 
 	static void BuildCloseUp()
 	{
-		HUDCloseUp closeUp = Panel<HUDCloseUp>("Week", null);
+		HUDCloseUp closeUp = Panel<HUDCloseUp>("Week", null, 0f, false);
 		hud.closeupScreen = closeUp.gameObject;
 		closeUp.gameEngine = engine;
 		Transform root = closeUp.transform;
-		Button("Close", root, 9f, 4.6f, engine.gameObject, "CloseCurrentPanel");
 		closeUp.closeupCamera = global::Build.Camera("Closeup Camera", 0f, -40f).gameObject;
 		closeUp.closeupWindow = Make("Closeup Window", root, 0f, 0f);
 		string[] scenes = { "Testing games", "Comic Market", "Convention", "Expo", "Working at the burger bar", "Hairdressing",
@@ -481,6 +482,7 @@ public static class RoomScene
 		closeUp.dateText = Text("Day Card", root, -2f, 0f, string.Empty);
 		closeUp.resultText = Text("Results", root, -8f, 3.5f, string.Empty);
 		closeUp.weeklyIndicators = Make("Weekly Indicators", root, 3f, -3f);
+		Button("Close", closeUp.weeklyIndicators.transform, 6f, 7.6f, engine.gameObject, "CloseCurrentPanel");
 		string[] indicators = { "Money", "Energy", "Likes", "Progress", "Inspiration" };
 		closeUp.weeklyIndicatorsText = new TextMesh[5];
 		for (int i = 0; i < 5; i++) {
@@ -531,14 +533,14 @@ public static class RoomScene
 
 	static void BuildSelectors()
 	{
-		MakeSelect make = Panel<MakeSelect>("How to Make", null, -2f);
+		MakeSelect make = Panel<MakeSelect>("How to Make", null, -2f, false);
 		hud.makeScreen = make.gameObject;
 		make.gameEngine = engine;
 		Button("Careful", make.transform, -3f, 0f, make.gameObject, "ClickCareful", "", 1);
 		Button("Normal", make.transform, 0f, 0f, make.gameObject, "ClickNormal", "", 1);
 		Button("Rush", make.transform, 3f, 0f, make.gameObject, "ClickRush", "", 1);
 
-		JobSelect job = Panel<JobSelect>("Choose a Job", null, -2f);
+		JobSelect job = Panel<JobSelect>("Choose a Job", null, -2f, false);
 		hud.jobScreen = job.gameObject;
 		job.gameEngine = engine;
 		job.jobTitles = new TextMesh[4];

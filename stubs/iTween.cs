@@ -8,7 +8,7 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInQuad, easeInOutQuad }
 
-	public enum LoopType { none, pingPong }
+	public enum LoopType { pingPong }
 
 	string kind;
 	Hashtable args;

@@ -81,9 +81,9 @@ namespace UnityEngine
 			}
 			try {
 				chosen.Invoke(this, chosen.GetParameters().Length == 0 ? null : new object[] { value });
-			} catch (TargetInvocationException error) {
+			} catch (Exception error) {
 				// As in Unity, a script's exception is logged and the game goes on.
-				Debug.Log(error.InnerException);
+				Debug.Log(error.InnerException ?? error);
 			}
 			return true;
 		}

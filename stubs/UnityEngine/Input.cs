@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape, Return, S, LeftControl, RightControl }
+	public enum KeyCode { Space, Escape, Return, S, LeftControl, RightControl }
 
 	public static class Input
 	{
