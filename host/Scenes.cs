@@ -22,10 +22,7 @@ public static class Scenes
 
 	static void MenuItem(string text, Transform parent, float y, GameObject target, string enterMethod, string clickMethod)
 	{
-		MenuButton button = Build.Add<MenuButton>(UiText(text, parent, 0f, y, text).gameObject);
-		button.target = target;
-		button.enterMethod = enterMethod;
-		button.clickMethod = clickMethod;
+		AddMenuButton(UiText(text, parent, 0f, y, text).gameObject, target, enterMethod, clickMethod);
 	}
 
 	static void MainMenuScene()

@@ -3,18 +3,11 @@ using Xunit;
 
 public class EndingTests
 {
-	static Game Started()
-	{
-		Game game = new Game();
-		game.Dismiss();
-		return game;
-	}
-
 	[Fact]
 	public void DressFormWigHeadAndStatuesShowWhatWasChosenAfterAReload()
 	{
-		using (Game game = Started()) {
-			DataModel.costumeWardrobe["pirate"] = new Costume { reference = (DataCostume)DataModel.itemCostumes["pirate"], quality = 0.5f };
+		using (Game game = Game.Started()) {
+			Game.Hang("pirate", 0.5f);
 			DataModel.money = 1000;
 			game.Do("click Shop", "click Upgrades", "click \"Buy Upgrade\"");
 			game.Dismiss();
@@ -38,7 +31,7 @@ public class EndingTests
 	[Fact]
 	public void SpendingPastTenThousandRecordsTheSpendAchievement()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			DataModel.money = 20000;
 			game.Do("click Shop", "click Materials", "click \"Long Wig\"");
 			for (int buy = 0; buy < 3; buy++) {
@@ -56,7 +49,7 @@ public class EndingTests
 	[Fact]
 	public void StoryEndingRequestsTheCredits()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			DataModel.storyState = 19;
 			game.Do("click Schedule", "drag Relax plateDays", "drag Relax plateNights", "drag Relax plateWeekend");
 			game.RunWeek();
@@ -69,7 +62,7 @@ public class EndingTests
 	[Fact]
 	public void SecretEndingRequestsItsSceneOnceUnlocked()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			game.Do("click Shop", "click Upgrades", "click ending", "click \"Buy Upgrade\"");
 			Assert.True(game.Sees("Item is currently locked."));
 			game.Dismiss();
@@ -81,7 +74,7 @@ public class EndingTests
 	[Fact]
 	public void ComputerSavesAndRequestsItsScene()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			Assert.Contains("Scene 'Computer' is not in this build", game.Do("click Computer"));
 			Assert.True(File.Exists("CosplayMaker1.sav"));
 		}

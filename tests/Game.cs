@@ -14,13 +14,33 @@ public sealed class Game : IDisposable
 	public Runner runner;
 	public string output;
 
-	public Game(string scene = "MainGame", int seed = 1)
+	public Game(string scene = "MainGame")
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		Directory.SetCurrentDirectory(folder);
-		UnityEngine.Random.InitState(seed);
+		UnityEngine.Random.InitState(1);
 		runner = new Runner(scene, out output);
+	}
+
+	/// <summary>
+	/// A new game in the room, its intro story closed.
+	/// </summary>
+	public static Game Started()
+	{
+		Game game = new Game();
+		game.Dismiss();
+		return game;
+	}
+
+	/// <summary>
+	/// Puts a finished costume of that pattern into the wardrobe.
+	/// </summary>
+	public static Costume Hang(string costumeID, float quality)
+	{
+		Costume made = new Costume { reference = (DataCostume)DataModel.itemCostumes[costumeID], quality = quality };
+		DataModel.costumeWardrobe[costumeID] = made;
+		return made;
 	}
 
 	/// <summary>

@@ -2,13 +2,6 @@ using Xunit;
 
 public class MakingTests
 {
-	static Game Started()
-	{
-		Game game = new Game();
-		game.Dismiss();
-		return game;
-	}
-
 	static void MakeSailor(Game game)
 	{
 		game.Do("click Ideas", "click \"Sailor Uniform\"", "click \"Make This Costume\"", "click OK", "click Ideas");
@@ -17,7 +10,7 @@ public class MakingTests
 	[Fact]
 	public void IdeasBrowseScrollMakeAndAbandon()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			game.Do("click Ideas", "click \"Sailor Uniform\"");
 			Assert.True(game.Sees("A classic black sailor suit."));
 			Assert.Contains("Sewing [Easy] / Patterns [Easy] /", game.Look());
@@ -40,7 +33,7 @@ public class MakingTests
 	[Fact]
 	public void MaterialsShopBuysColourAndQuantityAndTicksTheCostume()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			MakeSailor(game);
 			game.Do("click Shop", "click Materials", "click Cotton");
 			Assert.True(game.Sees("Jet Black"));
@@ -73,7 +66,7 @@ public class MakingTests
 	[Fact]
 	public void UpgradeShopBuysLocksRefusesAndTakesEffect()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			game.Do("click Shop", "click Upgrades");
 			Assert.True(game.Sees("Dress Form"));
 			game.Do("click \"Buy Upgrade\"");
@@ -111,7 +104,7 @@ public class MakingTests
 	[Fact]
 	public void ScheduleTakesActivitiesAndRefusesWhatCannotBeDone()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			game.Do("click Schedule");
 			Assert.True(game.Sees("No costume chosen to make"));
 			game.Do("drag \"Make Costume\" plateDays");
@@ -138,7 +131,7 @@ public class MakingTests
 	[Fact]
 	public void MakeScreenSetsTheSpeedWhenMaterialsAreThere()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			MakeSailor(game);
 			game.Do("click Schedule");
 			Assert.True(game.Sees("Materials missing for the costume"));
@@ -152,7 +145,7 @@ public class MakingTests
 	[Fact]
 	public void WeekRunsDayCardsEffectsAndResults()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			game.Do("click Schedule", "drag Work plateDays", "click \"Job 1\"", "drag Relax plateNights", "drag Research plateWeekend");
 			game.Do("click \"Run Week\"");
 			Assert.True(game.Sees("Monday"));
@@ -170,7 +163,7 @@ public class MakingTests
 	[Fact]
 	public void FinishedCostumeGoesToTheWardrobeAndUsesItsMaterials()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			MakeSailor(game);
 			game.Do("click Shop", "click Materials", "click Cotton", "click +", "click +", "click Buy", "click Buttons", "click Buy");
 			DataModel.currentCostume.progress = 0.95f;
@@ -188,9 +181,8 @@ public class MakingTests
 	[Fact]
 	public void WardrobeListsSelectsShowsRankAndWearsAnOutfit()
 	{
-		using (Game game = Started()) {
-			Costume made = new Costume { reference = (DataCostume)DataModel.itemCostumes["pirate"], quality = 0.75f, compPlaceCon = 2 };
-			DataModel.costumeWardrobe["pirate"] = made;
+		using (Game game = Game.Started()) {
+			Game.Hang("pirate", 0.75f).compPlaceCon = 2;
 			game.Do("click Wardrobe");
 			Assert.True(game.Sees("Deck Pirate"));
 			Assert.True(game.Sees("Basic Outfit"));

@@ -20,8 +20,7 @@ public class RoomTests
 	[Fact]
 	public void SavedGameLoadsBackMoneyCostumeAndUnlocks()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			game.Do("click Ideas", "click \"Sailor Uniform\"", "click \"Make This Costume\"", "click OK", "click Ideas");
 			game.Do("click Shop", "click Materials", "click Cotton", "click Buy");
 
@@ -37,8 +36,7 @@ public class RoomTests
 	[Fact]
 	public void EachHotbarPanelOpensAndClosesOnTheSecondClick()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			string[] buttons = { "Stats", "Schedule", "Shop", "Wardrobe", "Contacts", "Ideas", "Calendar", "Options", "Quit", "Progress" };
 			string[] titles = { "PLAYER STATS", "SCHEDULE", "SHOPPING", "WARDROBE", "CONTACTS", "IDEAS", "CALENDAR", "OPTIONS", "QUIT", "PROGRESS" };
 			for (int i = 0; i < buttons.Length; i++) {
@@ -54,8 +52,7 @@ public class RoomTests
 	[Fact]
 	public void PlayerStatsShowSkillsInspirationObjectiveAndCostumes()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			DataModel.skillLevels[0] = 0.5f;
 			game.Do("click Stats");
 			Assert.True(game.Sees("Sewing"));
@@ -69,8 +66,7 @@ public class RoomTests
 	[Fact]
 	public void InGameOptionsChangeApplyAndCancel()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			game.Do("click Options");
 			Assert.True(game.Sees("Music Volume"));
 			game.Do("click \"<(Clone)\"", "click Apply");
@@ -85,8 +81,7 @@ public class RoomTests
 	[Fact]
 	public void QuitYesSavesAndQuitsAndNoCloses()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			game.Do("click Quit", "click No");
 			Assert.False(game.Sees("QUIT"));
 			Assert.False(game.runner.Stopped);
@@ -99,8 +94,7 @@ public class RoomTests
 	[Fact]
 	public void HelpShowsItsTextAndCloses()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			game.Do("click Schedule", "click ?");
 			Assert.Contains("Plan your week", game.Look());
 			game.Do("click \"Close Help\"");
@@ -111,8 +105,7 @@ public class RoomTests
 	[Fact]
 	public void TutorialStepsAdvance()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			Assert.True(game.Sees("1) Select a costume to make from / IDEAS."));
 			game.Do("click Ideas", "click \"Make This Costume\"", "click OK", "wait 2");
 			Assert.Contains("2) In SCHEDULE", game.Look());
@@ -122,8 +115,7 @@ public class RoomTests
 	[Fact]
 	public void ScreenshotIsSavedWithANotification()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			game.Do("key ctrl+s", "wait 1");
 			Assert.True(game.Sees("Screenshot / Saved"));
 			Assert.Single(Directory.GetFiles(".", "CosplayMaker-Screenshot-*.png"));
@@ -133,8 +125,7 @@ public class RoomTests
 	[Fact]
 	public void ProgressMilestonesTickAfterTheirPriorOnesAndDraggingPans()
 	{
-		using (Game game = new Game()) {
-			game.Dismiss();
+		using (Game game = Game.Started()) {
 			DataModel.eventLevel = 3;
 			game.Do("click Progress", "wait 1");
 			Assert.Contains("children Plate, Tick", game.Do("show progressComp3"));

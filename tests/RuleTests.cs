@@ -7,13 +7,6 @@ using Xunit;
 /// </summary>
 public class RuleTests
 {
-	static Game Started(int seed = 1)
-	{
-		Game game = new Game("MainGame", seed);
-		game.Dismiss();
-		return game;
-	}
-
 	static MainEngine Engine
 	{
 		get { return DataModel.gameEngine; }
@@ -27,7 +20,7 @@ public class RuleTests
 	[Fact]
 	public void MakingAddsProgressByLabourAndMachineAndQualityBySkill()
 	{
-		using (Started()) {
+		using (Game.Started()) {
 			DataModel.currentCostume = new Costume { reference = Pattern("sailor") };
 			DataModel.sewingMachineLevel = 2;
 			Engine.ProcessActivity(0, 1f, 1);
@@ -47,7 +40,7 @@ public class RuleTests
 	[Fact]
 	public void StaminaScalesWorkBelowHalfAndStaysWithinBounds()
 	{
-		using (Started()) {
+		using (Game.Started()) {
 			DataModel.energy = 30f;
 			Assert.Equal(0.8f, Engine.StaminaModifier(), 4);
 			Engine.ProcessActivity(1, 1f, 4);
@@ -64,7 +57,7 @@ public class RuleTests
 
 	static EventTicket Entered(string costumeID, float quality, int entries, int type)
 	{
-		DataModel.costumeWardrobe[costumeID] = new Costume { reference = Pattern(costumeID), quality = quality, compEntries = entries };
+		Game.Hang(costumeID, quality).compEntries = entries;
 		EventTicket ticket = new EventTicket(new DateTime(2020, 4, 25), type, 0) { status = 1, costumeID = costumeID, compEntry = true };
 		DataModel.eventTickets[ticket.GetEventID()] = ticket;
 		DataModel.currentDate = new DateTime(2020, 4, 26);
@@ -74,7 +67,7 @@ public class RuleTests
 	[Fact]
 	public void ContestJudgesQualityLessEarlierEntriesAgainstTheEventType()
 	{
-		using (Started()) {
+		using (Game.Started()) {
 			Entered("pirate", 0.75f, 1, 4);
 			Engine.ProcessActivity(6, 1f, 4);
 			Costume judged = (Costume)DataModel.costumeWardrobe["pirate"];
@@ -101,7 +94,7 @@ public class RuleTests
 	[Fact]
 	public void EventPricesFallWithVipStatusAndLikesRaiseOneTierAtATime()
 	{
-		using (Started()) {
+		using (Game.Started()) {
 			HUDCalendar calendar = Game.Part<HUDCalendar>("Calendar Panel");
 			Assert.Equal(new[] { 50, 150, 450, 1500 }, new[] { calendar.EventPrice(1), calendar.EventPrice(2), calendar.EventPrice(3), calendar.EventPrice(4) });
 			DataModel.vipStatus = 2;
@@ -122,7 +115,7 @@ public class RuleTests
 	[Fact]
 	public void CalendarPutsDaysUnderTheirWeekdaysAndTheEventOnTheLastSaturday()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			HUDCalendar calendar = Game.Part<HUDCalendar>("Calendar Panel");
 			Assert.Equal(25, calendar.EventDay(2020, 4));
 			Assert.Equal(28, calendar.EventDay(2020, 11));
@@ -154,7 +147,7 @@ public class RuleTests
 	[Fact]
 	public void FriendshipPlaysOneLevelAtATimeGivesPresentsAndRespectsTheCap()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			DataModel.dialogPlayed["STORY1-1"] = true;
 			Engine.BoostSocialLink(1f, 1);
 			Assert.True(DataModel.dialogPlayed.ContainsKey("DATING-1-0"));
@@ -181,7 +174,7 @@ public class RuleTests
 	[Fact]
 	public void InspirationUnlocksAnIdeaAtEachSquareAndSaysWhenNoneAreLeft()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			Engine.BoostInspiration(1.5f);
 			Assert.Equal(1, DataModel.inspirationUnlock);
 			game.Do("wait 1");
@@ -203,9 +196,9 @@ public class RuleTests
 	[Fact]
 	public void SaveLoadsBackCostumesStockTicketsAndUnlocks()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			DataModel.currentCostume = new Costume { reference = Pattern("ninja"), progress = 0.5f, quality = 0.25f };
-			DataModel.costumeWardrobe["pirate"] = new Costume { reference = Pattern("pirate"), quality = 0.8f, compPlaceLocal = 3 };
+			Game.Hang("pirate", 0.8f).compPlaceLocal = 3;
 			DataModel.playerStock["satin-red"] = new PlayerStock("satin-red", "satin", "red") { quantity = 4 };
 			DataModel.eventTickets["2020-5-30"] = new EventTicket(new DateTime(2020, 5, 30), 3, 450) { status = 1, costumeID = "pirate" };
 			Engine.UnlockCostume("ninja");

@@ -3,22 +3,10 @@ using Xunit;
 
 public class SocialTests
 {
-	static Game Started(int seed = 1)
-	{
-		Game game = new Game("MainGame", seed);
-		game.Dismiss();
-		return game;
-	}
-
-	static void Hang(string costumeID, float quality)
-	{
-		DataModel.costumeWardrobe[costumeID] = new Costume { reference = (DataCostume)DataModel.itemCostumes[costumeID], quality = quality };
-	}
-
 	[Fact]
 	public void ContactsShowMetFriendsRaiseOnHoverAndTellTheFriendship()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			game.Do("click Contacts");
 			Assert.Contains("sprite card Monty", game.Do("show \"Card(Clone)\""));
 			game.Do("hover \"Card(Clone)\"");
@@ -31,8 +19,8 @@ public class SocialTests
 	[Fact]
 	public void CalendarPagesAndTheEventPanelSignsUpCancelsAndEnters()
 	{
-		using (Game game = Started()) {
-			Hang("sailor", 0.5f);
+		using (Game game = Game.Started()) {
+			Game.Hang("sailor", 0.5f);
 			game.Do("click Calendar");
 			Assert.True(game.Sees("April 2020"));
 			Assert.True(game.Sees("30"));
@@ -64,8 +52,8 @@ public class SocialTests
 	[Fact]
 	public void EventWeekendMeetsAFriendAndJudgesTheContest()
 	{
-		using (Game game = Started()) {
-			Hang("sailor", 0.9f);
+		using (Game game = Game.Started()) {
+			Game.Hang("sailor", 0.9f);
 			game.Do("click Calendar", "click \"Comic Market\"", "click \"Sign Up\"", "click \"Choose Costume\"", "click \"Sailor Uniform\"", "click Select", "click \"Enter Contest\"", "click \"Close Event\"", "click Calendar");
 			for (int week = 0; week < 3; week++) {
 				game.Do("click Schedule", "drag Relax plateDays", "drag Relax plateNights", "drag Relax plateWeekend");
@@ -93,7 +81,7 @@ public class SocialTests
 	[Fact]
 	public void FriendTimePlaysStoryThenRelationshipDialogs()
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			ScheduleFriendNights(game);
 			game.RunWeek();
 			Assert.Contains("Playing Dialog STORY1-1", game.output);
@@ -108,7 +96,7 @@ public class SocialTests
 	[InlineData("No", false, 89f)]
 	public void DatingQuestionIsAnswered(string answer, bool dating, float cap)
 	{
-		using (Game game = Started()) {
+		using (Game game = Game.Started()) {
 			DataModel.dialogPlayed["STORY1-1"] = true;
 			for (int level = 0; level < 9; level++) {
 				DataModel.dialogPlayed["DATING-1-" + level] = true;
