@@ -83,6 +83,15 @@ public static class RoomScene
 		return global::Build.Button(text, parent, x, y, target, command, argument, modal);
 	}
 
+	/// <summary>
+	/// A label ("Rank:") and, beside or below it, the empty text that a script fills in.
+	/// </summary>
+	static TextMesh Labelled(string label, Transform parent, float x, float y, float across, float down = 0f)
+	{
+		Text(label + " Label", parent, x, y, label + ":");
+		return Text(label, parent, x + across, y + down, string.Empty);
+	}
+
 	static HoverImage Hover(GameObject target, string text)
 	{
 		HoverImage hover = global::Build.Add<HoverImage>(target);
@@ -251,14 +260,10 @@ public static class RoomScene
 		stats.statName = Text("Stat Name", root, -9f, 3.5f, string.Empty).gameObject;
 		stats.statContent = Text("Stat Content", root, -5f, 3.5f, string.Empty).gameObject;
 		stats.playerName = Text("Player Name", root, 0f, 3.5f, string.Empty);
-		Text("Objective Label", root, 0f, 2.5f, "Objective:");
-		stats.objectText = Text("Objective", root, 0f, 2f, string.Empty);
-		Text("Costume Count Label", root, 0f, 1f, "Costumes made:");
-		stats.costumeCount = Text("Costume Count", root, 4f, 1f, string.Empty);
-		Text("Perfect Count Label", root, 0f, 0.5f, "Perfect costumes:");
-		stats.perfectCount = Text("Perfect Count", root, 4f, 0.5f, string.Empty);
-		Text("Award Count Label", root, 0f, 0f, "Awards:");
-		stats.awardCount = Text("Award Count", root, 4f, 0f, string.Empty);
+		stats.objectText = Labelled("Objective", root, 0f, 2.5f, 0f, -0.5f);
+		stats.costumeCount = Labelled("Costumes made", root, 0f, 1f, 4f);
+		stats.perfectCount = Labelled("Perfect costumes", root, 0f, 0.5f, 4f);
+		stats.awardCount = Labelled("Awards", root, 0f, 0f, 4f);
 	}
 
 	static void BuildSchedule()
@@ -375,12 +380,9 @@ public static class RoomScene
 		wardrobe.hangerText = Button("Hanger Text", root, -8f, 3.5f, wardrobe.gameObject, "SelectCostume").gameObject;
 		wardrobe.selectButton = Picture("Select Frame", root, 6f, -3.5f, "frame").gameObject;
 		wardrobe.selectBox = Button("Select", root, 6f, -3.5f, wardrobe.gameObject, "ButtonSelect").gameObject;
-		Text("Rank Label", root, 2f, 2f, "Rank:");
-		wardrobe.rank = Text("Rank", root, 4f, 2f, string.Empty);
-		Text("Difficulty Label", root, 2f, 1.5f, "Difficulty:");
-		wardrobe.diff = Text("Difficulty", root, 4f, 1.5f, string.Empty);
-		Text("Award Label", root, 2f, 1f, "Awards:");
-		wardrobe.award = Text("Awards", root, 4f, 1f, string.Empty);
+		wardrobe.rank = Labelled("Rank", root, 2f, 2f, 2f);
+		wardrobe.diff = Labelled("Difficulty", root, 2f, 1.5f, 2f);
+		wardrobe.award = Labelled("Awards", root, 2f, 1f, 2f);
 		wardrobe.extraModalObjects = new[] {
 			Button("Up", root, -4f, 3.5f, wardrobe.gameObject, "ScrollUp").gameObject,
 			Button("Down", root, -4f, -2f, wardrobe.gameObject, "ScrollDown").gameObject
