@@ -119,7 +119,7 @@ namespace UnityEngine
 		{
 			for (Type type = source.GetType(); type != typeof(Component); type = type.BaseType) {
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (field.Name == "gameObjectRef" || field.Name == "children" || field.Name == "parentRef") {
+					if (field.Name == "children" || field.Name == "parentRef") {
 						continue;
 					}
 					object value = field.GetValue(source);
