@@ -2,6 +2,7 @@
 // and Update by name, as Unity does, and runs coroutines through the player loop (Engine).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -35,6 +36,9 @@ namespace UnityEngine
 	{
 		const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+		// Lookups by type, name and whether a value is given; Update is looked up every frame.
+		static readonly Dictionary<(Type, string, bool), MethodInfo> found = new Dictionary<(Type, string, bool), MethodInfo>();
+
 		internal bool awoken;
 		internal bool started;
 
@@ -67,15 +71,7 @@ namespace UnityEngine
 		/// </summary>
 		internal bool Call(string methodName, object value)
 		{
-			MethodInfo chosen = null;
-			for (Type type = GetType(); type != typeof(MonoBehaviour) && chosen == null; type = type.BaseType) {
-				foreach (MethodInfo method in type.GetMethods(AnyInstance | BindingFlags.DeclaredOnly)) {
-					int count = method.GetParameters().Length;
-					if (method.Name == methodName && count < 2 && (chosen == null || count == (value == null ? 0 : 1))) {
-						chosen = method;
-					}
-				}
-			}
+			MethodInfo chosen = Find(GetType(), methodName, value != null);
 			if (chosen == null) {
 				return false;
 			}
@@ -86,6 +82,28 @@ namespace UnityEngine
 				Debug.Log(error.InnerException ?? error);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// The method of that name with no parameter or one; where both exist, the one that fits
+		/// whether a value is given.
+		/// </summary>
+		static MethodInfo Find(Type owner, string methodName, bool hasValue)
+		{
+			MethodInfo chosen;
+			if (found.TryGetValue((owner, methodName, hasValue), out chosen)) {
+				return chosen;
+			}
+			for (Type type = owner; type != typeof(MonoBehaviour) && chosen == null; type = type.BaseType) {
+				foreach (MethodInfo method in type.GetMethods(AnyInstance | BindingFlags.DeclaredOnly)) {
+					int count = method.GetParameters().Length;
+					if (method.Name == methodName && count < 2 && (chosen == null || count == (hasValue ? 1 : 0))) {
+						chosen = method;
+					}
+				}
+			}
+			found[(owner, methodName, hasValue)] = chosen;
+			return chosen;
 		}
 	}
 
