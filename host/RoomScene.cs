@@ -399,6 +399,9 @@ public static class RoomScene
 		contacts.sampleCard = Picture("Card", contacts.transform, -7f, 3f).gameObject;
 		global::Build.Collider(contacts.sampleCard, 12f, 6f);
 		global::Build.Add<ContactCard>(contacts.sampleCard).contacts = contacts;
+		// The panel's backdrop takes the clicks on its area, in front of the schedule that the
+		// friend select opens over.
+		global::Build.Collider(Make("Contacts Backdrop", contacts.transform, 0f, 0f, 0.5f), 20f, 11.25f);
 	}
 
 	static void BuildCalendar()
@@ -467,8 +470,8 @@ public static class RoomScene
 		Transform root = closeUp.transform;
 		closeUp.closeupCamera = global::Build.Camera("Closeup Camera", 0f, -40f).gameObject;
 		closeUp.closeupWindow = Make("Closeup Window", root, 0f, 0f);
-		string[] scenes = { "Testing games", "Comic Market", "Convention", "Expo", "Working at the burger bar", "Hairdressing",
-			"Office work", "Researching", "(unused)", "Contest", "Relaxing", "X-Mas party", "Sewing" };
+		string[] scenes = { "Office work", "Comic Market", "Convention", "Expo", "Working at the burger bar", "Testing games",
+			"Hairdressing", "Researching", "(unused)", "Contest", "Relaxing", "X-Mas party", "Sewing" };
 		closeUp.taskAnimations = scenes.Select(name => Text("Animation " + name, closeUp.closeupWindow.transform, -3f, 2f, "[" + name + "]").gameObject).ToArray();
 		string[] particles = { "books", "phone", "hearts" };
 		closeUp.taskParticles = particles.Select(name => Text("Particles " + name, closeUp.closeupWindow.transform, 2f, 2f, "(" + name + ")").gameObject).ToArray();

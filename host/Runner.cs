@@ -238,16 +238,27 @@ public class Runner
 		return found;
 	}
 
+	/// <summary>
+	/// Moves the mouse onto a point "x,y" in the room, or onto the object with that name or text.
+	/// </summary>
 	static bool MoveOnto(string target)
 	{
-		GameObject found = Find(target);
-		if (found == null) {
-			return false;
-		}
-		Vector3 place = found.transform.position;
-		BoxCollider box = found.GetComponent<BoxCollider>();
-		if (box != null) {
-			place = place + Vector3.Scale(box.center, found.transform.lossyScale);
+		string[] point = target.Split(',');
+		float x, y;
+		Vector3 place;
+		if (point.Length == 2 && float.TryParse(point[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			&& float.TryParse(point[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) {
+			place = new Vector3(x, y, 0f);
+		} else {
+			GameObject found = Find(target);
+			if (found == null) {
+				return false;
+			}
+			place = found.transform.position;
+			BoxCollider box = found.GetComponent<BoxCollider>();
+			if (box != null) {
+				place = place + Vector3.Scale(box.center, found.transform.lossyScale);
+			}
 		}
 		Vector3 eye = Camera.main.transform.position;
 		Input.mousePosition = new Vector3(place.x - eye.x, place.y - eye.y, 0f);
@@ -297,11 +308,11 @@ public class Runner
 		List<string> children = new List<string>();
 		foreach (GameObject item in Engine.Objects) {
 			if (item.transform.parent == found.transform && item.activeSelf) {
-				children.Add(item.name);
+				children.Add(string.Format(CultureInfo.InvariantCulture, "{0} at {1:0.##},{2:0.##}", item.name, item.transform.position.x, item.transform.position.y));
 			}
 		}
 		if (children.Count > 0) {
-			line.Append(" children ").Append(string.Join(", ", children));
+			line.Append(" children ").Append(string.Join("; ", children));
 		}
 		Console.WriteLine(line);
 	}

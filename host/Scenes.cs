@@ -20,9 +20,9 @@ public static class Scenes
 		return label;
 	}
 
-	static void MenuItem(string text, Transform parent, float y, GameObject target, string enterMethod, string clickMethod)
+	static void MenuItem(string text, Transform parent, float x, float y, GameObject target, string enterMethod, string clickMethod)
 	{
-		AddMenuButton(UiText(text, parent, 0f, y, text).gameObject, target, enterMethod, clickMethod);
+		AddMenuButton(UiText(text, parent, x, y, text).gameObject, target, enterMethod, clickMethod);
 	}
 
 	static void MainMenuScene()
@@ -35,29 +35,33 @@ public static class Scenes
 		menu.soundSource = Build.Audio("Sound", menuObject.transform, Build.Clips(0.2f, "Click"));
 		Build.Text("Title", menuObject.transform, -5f, 3f, "MAIN MENU");
 
+		// The menu code moves its selectors 30 local units a slot, so both menus are laid out in
+		// those units and scaled to the view.
 		GameObject main = Build.Make("Main Menu", menuObject.transform, 4f, 0f);
+		main.transform.localScale = Vector3.one * (1f / 30f);
 		menu.mainMenu = main;
-		menu.menuSelect = Build.Picture("Menu Select", main.transform, -2f, 2f, Build.Sprite("selector")).gameObject;
-		MenuItem("New Game", main.transform, 2f, menuObject, "menuSelectNewGame", "menuNewGame");
-		MenuItem("Continue", main.transform, 1f, menuObject, "menuSelectContinue", "menuContinue");
-		MenuItem("Options", main.transform, 0f, menuObject, "menuSelectOptions", "menuOptions");
-		MenuItem("Credits", main.transform, -1f, menuObject, "menuSelectCredits", "menuCredits");
-		MenuItem("Exit", main.transform, -2f, menuObject, "menuSelectExit", "menuExit");
+		menu.menuSelect = Build.Picture("Menu Select", main.transform, -60f, 60f, Build.Sprite("selector")).gameObject;
+		MenuItem("New Game", main.transform, 0f, 60f, menuObject, "menuSelectNewGame", "menuNewGame");
+		MenuItem("Continue", main.transform, 90f, 60f, menuObject, "menuSelectContinue", "menuContinue");
+		MenuItem("Options", main.transform, 0f, 30f, menuObject, "menuSelectOptions", "menuOptions");
+		MenuItem("Credits", main.transform, 0f, 0f, menuObject, "menuSelectCredits", "menuCredits");
+		MenuItem("Exit", main.transform, 0f, -30f, menuObject, "menuSelectExit", "menuExit");
 
 		GameObject options = Build.Make("Option Menu", menuObject.transform, 11f, 0f);
+		options.transform.localScale = Vector3.one * (1f / 30f);
 		menu.optionMenu = options;
-		menu.optionMenuSelect = Build.Picture("Option Select", options.transform, -2.5f, 2.5f, Build.Sprite("selector")).gameObject;
+		menu.optionMenuSelect = Build.Picture("Option Select", options.transform, -60f, 75f, Build.Sprite("selector")).gameObject;
 		menu.optionValueTextSet = new Text[4];
-		menu.optionValueTextSet[0] = UiText("Fullscreen", options.transform, 0f, 1.5f, string.Empty);
-		menu.optionValueTextSet[1] = UiText("Resolution", options.transform, 0f, 2.5f, string.Empty);
-		menu.optionValueTextSet[2] = UiText("Music Volume", options.transform, 0f, -0.5f, string.Empty);
-		menu.optionValueTextSet[3] = UiText("Sound Volume", options.transform, 0f, 0.5f, string.Empty);
+		menu.optionValueTextSet[0] = UiText("Fullscreen", options.transform, 0f, 45f, string.Empty);
+		menu.optionValueTextSet[1] = UiText("Resolution", options.transform, 0f, 75f, string.Empty);
+		menu.optionValueTextSet[2] = UiText("Music Volume", options.transform, 0f, -15f, string.Empty);
+		menu.optionValueTextSet[3] = UiText("Sound Volume", options.transform, 0f, 15f, string.Empty);
 		AddMenuButton(menu.optionValueTextSet[1].gameObject, menuObject, "optionSelectResolution", "optionResolution");
 		AddMenuButton(menu.optionValueTextSet[0].gameObject, menuObject, "optionSelectFullscreen", "optionFullscreen");
 		AddMenuButton(menu.optionValueTextSet[3].gameObject, menuObject, "optionSelectSound", "optionSound");
 		AddMenuButton(menu.optionValueTextSet[2].gameObject, menuObject, "optionSelectMusic", "optionMusic");
-		MenuItem("Apply", options.transform, -1.5f, menuObject, "optionSelectApply", "optionApply");
-		MenuItem("Cancel", options.transform, -2.5f, menuObject, "optionSelectCancel", "optionCancel");
+		MenuItem("Apply", options.transform, 0f, -45f, menuObject, "optionSelectApply", "optionApply");
+		MenuItem("Cancel", options.transform, 0f, -75f, menuObject, "optionSelectCancel", "optionCancel");
 	}
 
 	static void AddMenuButton(GameObject item, GameObject target, string enterMethod, string clickMethod)

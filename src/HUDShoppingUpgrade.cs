@@ -134,6 +134,7 @@ public class HUDShoppingUpgrade : MonoBehaviour {
 				if (DataModel.money >= currentStockItem.price) {
 					// purchase item
 					DataModel.money -= currentStockItem.price;
+					DataModel.totalSpend += currentStockItem.price;
 					// The upgrade is marked unlocked before ticks and locks refresh, so upgrades
 					// that need it lose their lock at once.
 					DataModel.unlockedUpgrades[currentStockItem.id] = true;		

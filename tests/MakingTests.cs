@@ -44,10 +44,14 @@ public class MakingTests
 			Assert.True(game.Sees("$90"));
 			Assert.Equal(2, ((PlayerStock)DataModel.playerStock["cotton-black"]).quantity);
 			Assert.Contains("Tick", game.Do("show \"Costume Stock(Clone)\""));
+			Assert.Contains("Colour Button(Clone) at -2.5,3.5;", game.Do("show \"Materials Shop Panel\""));
+			game.Do("click -2.5,3.5", "click Buy");
+			Assert.True(game.Sees("Snow White"));
+			Assert.Equal(1, ((PlayerStock)DataModel.playerStock["cotton-white"]).quantity);
 
 			game.Do("click Buttons", "click Buy");
 			Assert.Equal(1, ((PlayerStock)DataModel.playerStock["buttons--"]).quantity);
-			Assert.Equal(12, DataModel.totalSpend);
+			Assert.Equal(17, DataModel.totalSpend);
 			game.Do("click \"Page Down\"");
 			Assert.Contains("inactive", game.Do("show \"Player Stock(Clone)\""));
 			game.Do("click \"Page Up\"");
@@ -59,7 +63,7 @@ public class MakingTests
 			}
 			game.Do("click Buy");
 			Assert.True(game.Sees("Not enough money."));
-			Assert.Equal(88, DataModel.money);
+			Assert.Equal(83, DataModel.money);
 		}
 	}
 
@@ -92,12 +96,18 @@ public class MakingTests
 
 			game.Do("click outfit2", "click \"Buy Upgrade\"");
 			game.Dismiss();
+			game.Do("click outfit3");
+			Assert.True(game.Sees("Lolita Outfit"));
+			game.Do("click \"Buy Upgrade\"");
+			game.Dismiss();
 			game.Do("click sewingmag", "click \"Buy Upgrade\"");
 			game.Dismiss();
 			Assert.Equal(0.06f, DataModel.skillLevels[0], 3);
-			Assert.Equal(5000 - 300 - 400 - 500 - 100, DataModel.money);
+			Assert.Equal(5000 - 300 - 400 - 500 - 800 - 100, DataModel.money);
+			Assert.Equal(300 + 400 + 500 + 800 + 100, DataModel.totalSpend);
 			game.Do("click Wardrobe");
 			Assert.True(game.Sees("Dress Outfit"));
+			Assert.True(game.Sees("Lolita Outfit"));
 		}
 	}
 
@@ -146,16 +156,19 @@ public class MakingTests
 	public void WeekRunsDayCardsEffectsAndResults()
 	{
 		using (Game game = Game.Started()) {
-			game.Do("click Schedule", "drag Work plateDays", "click \"Job 1\"", "drag Relax plateNights", "drag Research plateWeekend");
+			DataModel.workEthic = 26f;
+			game.Do("click Schedule", "drag Work plateDays", "click Hairdressing", "drag Relax plateNights", "drag Research plateWeekend");
 			game.Do("click \"Run Week\"");
 			Assert.True(game.Sees("Monday"));
+			game.Do("wait 4");
+			Assert.True(game.Sees("[Hairdressing]"));
 			Assert.False(game.Sees("Stats"));
 			game.RunWeek();
-			Assert.True(game.Sees("$90"));
+			Assert.True(game.Sees("$60"));
 			Assert.Contains("WEEK COMPLETE", game.Look());
 			Assert.True(game.Sees("13"));
-			Assert.Equal(100 + 5 * 18, DataModel.money);
-			Assert.True(DataModel.workEthic > 2.9f);
+			Assert.Equal(100 + 5 * 12, DataModel.money);
+			Assert.True(DataModel.workEthic > 28.9f);
 			Assert.True(game.Sees("Stats"));
 		}
 	}

@@ -17,6 +17,28 @@ public class MenuTests
 
 			game.Do("click Options", "click \"Sound Volume\"", "click Cancel");
 			Assert.Contains("CosplayMakerSound=10", File.ReadAllText("playerprefs.txt"));
+
+			game.Restart("MainMenu");
+			game.Do("click Options");
+			Assert.True(game.Sees("Resolution: 1920 x 1080"));
+		}
+	}
+
+	static float Y(string name)
+	{
+		return Game.Part<UnityEngine.Transform>(name).position.y;
+	}
+
+	[Fact]
+	public void SelectorsMoveBesideTheHoveredItem()
+	{
+		using (Game game = new Game("MainMenu")) {
+			foreach (string item in new[] { "Exit", "Continue" }) {
+				game.Do("hover " + item, "wait 1");
+				Assert.Equal(Y(item), Y("Menu Select"), 2);
+			}
+			game.Do("click Options", "hover Cancel", "wait 1");
+			Assert.Equal(Y("Cancel"), Y("Option Select"), 2);
 		}
 	}
 

@@ -69,9 +69,11 @@ public class RoomTests
 		using (Game game = Game.Started()) {
 			game.Do("click Options");
 			Assert.True(game.Sees("Music Volume"));
-			game.Do("click \"<(Clone)\"", "click Apply");
+			Assert.Contains(">(Clone) at 4,0.8;", game.Do("show \"Options Panel\""));
+			game.Do("click \"<(Clone)\"", "click 4,0.8", "click -0.5,0.8", "click -0.5,0.8", "click Apply");
 			Assert.False(game.Sees("OPTIONS"));
 			Assert.Contains("CosplayMakerFull=1", File.ReadAllText("playerprefs.txt"));
+			Assert.Contains("CosplayMakerMusic=9", File.ReadAllText("playerprefs.txt"));
 
 			game.Do("click Options", "click \"<(Clone)\"", "click Cancel", "click Options");
 			Assert.True(game.Sees("Fullscreen"));
@@ -128,7 +130,7 @@ public class RoomTests
 		using (Game game = Game.Started()) {
 			DataModel.eventLevel = 3;
 			game.Do("click Progress", "wait 1");
-			Assert.Contains("children Plate, Tick", game.Do("show progressComp3"));
+			Assert.Contains("; Tick at", game.Do("show progressComp3"));
 			Assert.DoesNotContain("Tick", game.Do("show progressComp4"));
 			Assert.DoesNotContain("Tick", game.Do("show progressTime1"));
 

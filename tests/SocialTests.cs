@@ -73,21 +73,28 @@ public class SocialTests
 		}
 	}
 
-	static void ScheduleFriendNights(Game game)
+	/// <summary>
+	/// Plans friend time on the nights with the card at that point: Monty's is -3.85,3 and Lita's
+	/// -7,1.25.
+	/// </summary>
+	static void ScheduleFriendNights(Game game, string card = "-3.85,3")
 	{
-		game.Do("click Schedule", "drag Relax plateDays", "drag Friends plateNights", "hover \"Card(Clone)\"", "click \"Card(Clone)\"", "drag Relax plateWeekend", "click \"Run Week\"");
+		game.Do("click Schedule", "drag Relax plateDays", "drag Friends plateNights", "click \"Run Week\"");
+		Assert.True(game.Sees("CONTACTS"));
+		game.Do("hover " + card, "click " + card, "drag Relax plateWeekend", "click \"Run Week\"");
 	}
 
 	[Fact]
 	public void FriendTimePlaysStoryThenRelationshipDialogs()
 	{
 		using (Game game = Game.Started()) {
-			ScheduleFriendNights(game);
+			ScheduleFriendNights(game, "-7,1.25");
 			game.RunWeek();
-			Assert.Contains("Playing Dialog STORY1-1", game.output);
-			Assert.Contains("Hey! I am Monty. I build props.", game.output);
-			Assert.True((bool)DataModel.dialogPlayed["DATING-1-0"]);
-			Assert.True(DataModel.friendRep[1] > 0f);
+			Assert.Contains("Playing Dialog STORY1-4", game.output);
+			Assert.Contains("If you ever need a wig styled just bring it over.", game.output);
+			Assert.True((bool)DataModel.dialogPlayed["DATING-4-0"]);
+			Assert.True(DataModel.friendRep[4] > 0f);
+			Assert.DoesNotContain("Exception", game.output);
 		}
 	}
 

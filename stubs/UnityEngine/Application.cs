@@ -62,11 +62,27 @@ namespace UnityEngine
 
 		public static bool fullScreen { get; private set; }
 
+		/// <summary>
+		/// The mode is kept in the preferences, so the next start opens in the mode last set.
+		/// </summary>
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;
 			Screen.height = height;
 			fullScreen = fullscreen;
+			PlayerPrefs.SetInt("Screenmanager Width", width);
+			PlayerPrefs.SetInt("Screenmanager Height", height);
+			PlayerPrefs.SetInt("Screenmanager Fullscreen", fullscreen ? 1 : 0);
+		}
+
+		/// <summary>
+		/// A start: the mode last set, or 1280 x 720 windowed.
+		/// </summary>
+		internal static void Restore()
+		{
+			width = PlayerPrefs.GetInt("Screenmanager Width", 1280);
+			height = PlayerPrefs.GetInt("Screenmanager Height", 720);
+			fullScreen = PlayerPrefs.GetInt("Screenmanager Fullscreen", 0) == 1;
 		}
 	}
 

@@ -73,7 +73,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Forgets the scene, the time and the input, so that a new game starts from nothing.
+		/// Forgets the scene, the time and the input, so that a new game starts from nothing but
+		/// the saved preferences.
 		/// </summary>
 		public static void Reset()
 		{
@@ -87,7 +88,7 @@ namespace UnityEngine
 			frameCount = 0;
 			Time.time = 0f;
 			Input.EndFrame();
-			Screen.SetResolution(1280, 720, false);
+			Screen.Restore();
 		}
 
 		public static void Frame()
