@@ -293,6 +293,7 @@ public class DataModel : MonoBehaviour
 	private static object DeserializeData(string serialData)
 	{
 		BinaryFormatter binFormatter = new BinaryFormatter();
+		binFormatter.Binder = new SaveBinder();
 		
 		MemoryStream memStream = new MemoryStream(System.Convert.FromBase64String(serialData));
 		

@@ -124,8 +124,9 @@ public class HUDCloseUp : MonoBehaviour {
 					weeklyIndicatorsText[4].text = changeInspiration.ToString();   
 					
 					if(DataModel.currentCostume != null) {
-						// Progress is stored as a fraction. Going from 0.25 to 0.40 shows 15%.
-						int changeProgress = Mathf.FloorToInt((DataModel.currentCostume.progress - DataModel.weekStartProgress) * 100f);
+						// Progress is stored as a fraction. Going from 0.25 to 0.40 shows 15%. A costume
+						// begun during the week (start progress -1) counts from 0.
+						int changeProgress = Mathf.FloorToInt((DataModel.currentCostume.progress - Mathf.Max(DataModel.weekStartProgress, 0f)) * 100f);
 						weeklyIndicatorsText[3].text = changeProgress.ToString() + "%";
 					} else {
 						weeklyIndicatorsText[3].text = "--";
@@ -408,10 +409,15 @@ public class HUDCloseUp : MonoBehaviour {
 		if(currentAnimation > -1) {
 			taskAnimations[currentAnimation].SetActive(false);
 		}
+		foreach(GameObject _particles in taskParticles) {
+			_particles.SetActive(false);
+		}
 		closeupCamera.SetActive(false);
 		closeupWindow.SetActive(false);
-		// Resetting to -1 makes the next UpdateAnimation turn the camera and window back on.
+		// Resetting to -1 makes the next UpdateAnimation turn the camera, window and particles
+		// back on.
 		currentAnimation = -1;
+		currentParticle = -1;
 	}
 	
 	private void HideAllAniations() {
@@ -472,9 +478,10 @@ public class HUDCloseUp : MonoBehaviour {
 					if(skellyWags[i].gameObject.active) {
 						skellyWags[i].skeleton.SetSkin(spineID);
 						skellyWags[i].skeleton.SetSlotsToSetupPose();
-						if(prop) {
+						// This runs every frame, so an animation already playing is left to run on.
+						if(prop && skellyWags[i].AnimationName != animID + "_withprop") {
 							skellyWags[i].state.SetAnimation(0, animID + "_withprop", true);
-						} else {
+						} else if(!prop && skellyWags[i].AnimationName != animID) {
 							skellyWags[i].state.SetAnimation(0, animID, true);
 						}
 					}

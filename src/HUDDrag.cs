@@ -81,8 +81,9 @@ public class HUDDrag : MonoBehaviour {
 		
 		Ray currentRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit currentHit;
-		// Casts at most 100 units and only against dropTarget layers; a miss sends nothing.
-		if (Physics.Raycast(currentRay, out currentHit, 100, dropTarget)) {
+		// Casts at most 100 units and only against dropTarget layers; a miss, or a release while
+		// another modal is open, sends nothing.
+		if (DataModel.buttonModalID == modalID && Physics.Raycast(currentRay, out currentHit, 100, dropTarget)) {
 			// For example, commandArgument "Hat" dropped on collider "Slot2" sends "Hat/Slot2".
 			string sendArg = commandArgument + "/" + currentHit.collider.name;
 			commandTarget.SendMessage(command, sendArg, SendMessageOptions.DontRequireReceiver);

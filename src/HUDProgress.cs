@@ -126,7 +126,7 @@ public class HUDProgress : MonoBehaviour {
 
             // completion
             case ("progressComp1"): {
-                if (indicatorCompLevel > 1) {
+                if (indicatorCompLevel > 0) {
                     activeStatus = true;
                 }
                 break;

@@ -80,8 +80,7 @@ public class HUDReferences : MonoBehaviour {
         // show.
         gameEngine.UnlockCostume("sailor");
 
-        int maxComp = DataModel.itemCostumes.Count;
-        refItemSet = new GameObject[maxComp];
+        refItemSet = new GameObject[20];
         
         // generate ref list
         GameObject tempGO;
@@ -161,6 +160,13 @@ public class HUDReferences : MonoBehaviour {
             }
             skipper++;
             
+        }
+
+        // Scrolled past the last unlocked pattern: the offset steps back until one shows.
+        if (firstCostume == string.Empty && offset > 0) {
+            offset -= 1;
+            UpdateRefList();
+            return;
         }
 
         // The first shown pattern is selected straight away, so the right-hand side always matches

@@ -160,10 +160,18 @@ public class HUDShopping : MonoBehaviour {
 
     /// <summary>
     /// Each item with a pending count is charged, moved from shop stock to player stock, and then
-    /// reset to 0, so a second Buy charges nothing.
+    /// reset to 0, so a second Buy charges nothing. A basket that costs more than the money buys
+    /// nothing.
     /// </summary>
     public void Buy() {
         int cost = 0;
+        for (int i = 0; i < DataModel.shopStock.Count; i++) {
+            cost += purchaseList[i] * DataModel.shopStock[i].price;
+        }
+        if (cost > DataModel.money) {
+            gameEngine.ShowPopup("Not enough money.");
+            return;
+        }
         for (int i = 0; i < DataModel.shopStock.Count; i++) {
             if (purchaseList[i] > 0) {
                 cost = (purchaseList[i]) * DataModel.shopStock[i].price;

@@ -266,9 +266,8 @@ public class HUDShoppingRevised : MonoBehaviour {
 	}
 	
 	public void PlayerDown() {
-		// Paging stops at offset 3, since 3*5 is not below the 15 slots. The limit does not depend
-		// on how many entries playerStock holds.
-		if (playerStockOffset * 5 < playerStockObjects.Length) {
+		// Paging stops once the last entry is among the 15 slots shown.
+		if (playerStockOffset * 5 + playerStockObjects.Length < DataModel.playerStock.Count) {
 			playerStockOffset++;
 			UpdatePlayerStock();
 		}

@@ -285,7 +285,7 @@ public class HUDWardrobe : MonoBehaviour
 		// The cap lets the last entry scroll up to the top row. hangerItemSet has the same length
 		// as hangIDs after each rebuild.
 		if (this.textOffset >= this.hangerItemSet.Length - 1) {
-			this.textOffset = this.hangerItemSet.Length - 1;
+			this.textOffset = Mathf.Max(this.hangerItemSet.Length - 1, 0);
 		}
 
 		this.UpdateTextList();

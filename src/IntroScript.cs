@@ -36,10 +36,10 @@ public class IntroScript : MonoBehaviour {
 	
 	public void FireRing () {
 		GameObject newRing = Instantiate (ringPrefab, new Vector3(1.5f, 15, 2), ringPrefab.transform.rotation) as GameObject;
-		// The ring shrinks to 0.3 scale over 2 seconds and is passed along so the completion
-		// handler can destroy it.
+		// The ring shrinks to 0.3 scale over 2 seconds and is passed along so this script's
+		// completion handler can destroy it.
 		iTween.ScaleTo(newRing, iTween.Hash("scale", new Vector3(0.3f, 0.3f, 0.3f), "time", 2f, "easetype", iTween.EaseType.linear,
-			"oncomplete", "DeleteMe", "oncompleteparam", newRing));
+			"oncomplete", "DeleteMe", "oncompleteparam", newRing, "oncompletetarget", gameObject));
 	}
 	
 	public void FireCricle () {

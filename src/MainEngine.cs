@@ -1517,6 +1517,10 @@ public class MainEngine : MonoBehaviour {
 	/// StoryManager.SocialCheck is asked first, and one relationship dialog may start.
 	/// </summary>
 	public void BoostSocialLink(float quantity, int param, bool skipReactions) {
+        // GetRandomSocialLink gives -1 when no friend has been met; then no one gains.
+        if (param < 0) {
+            return;
+        }
         if (skipReactions) {
             DataModel.friendRep[param] += quantity;
             if (DataModel.friendRepCap[param] != -1 && DataModel.friendRep[param] > DataModel.friendRepCap[param]) {

@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening library: a small working replacement. A tween is a component on
 // its target that moves, scales or counts a value over "time" seconds of game time, eases, loops
-// (ping-pong), and sends "onupdate" and "oncomplete" to the target.
+// (ping-pong), and sends "onupdate" to the target and "oncomplete" to the target or "oncompletetarget".
 using System.Collections;
 using UnityEngine;
 
@@ -148,7 +148,8 @@ public class iTween : MonoBehaviour
 		}
 		Destroy(this);
 		if (args.ContainsKey("oncomplete")) {
-			gameObject.SendMessage((string)args["oncomplete"], args["oncompleteparam"], SendMessageOptions.DontRequireReceiver);
+			GameObject receiver = args.ContainsKey("oncompletetarget") ? (GameObject)args["oncompletetarget"] : gameObject;
+			receiver.SendMessage((string)args["oncomplete"], args["oncompleteparam"], SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

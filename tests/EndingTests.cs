@@ -7,7 +7,6 @@ public class EndingTests
 	public void DressFormWigHeadAndStatuesShowWhatWasChosenAfterAReload()
 	{
 		using (Game game = Game.Started()) {
-			Game.Hang("pirate", 0.5f);
 			DataModel.money = 1000;
 			game.Do("click Shop", "click Upgrades", "click \"Buy Upgrade\"");
 			game.Dismiss();
@@ -15,6 +14,10 @@ public class EndingTests
 			game.Dismiss();
 			game.Do("click Close", "hover \"Dress Form\"");
 			Assert.True(game.Sees("Hang a costume"));
+			game.Do("click \"Dress Form\"", "click Down", "click Select");
+			Assert.DoesNotContain("Exception", game.output);
+
+			Game.Hang("pirate", 0.5f);
 
 			game.Do("click \"Dress Form\"", "click \"Deck Pirate\"", "click Select");
 			game.Do("click \"Wig Head\"", "click \"Deck Pirate\"", "click Select");

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class MakingTests
@@ -27,6 +28,24 @@ public class MakingTests
 			Assert.NotNull(DataModel.currentCostume);
 			game.Do("click \"Make This Costume\"", "click Yes");
 			Assert.Null(DataModel.currentCostume);
+
+			for (int i = 0; i < DataModel.itemCostumes.Count; i++) {
+				game.Do("click \"Scroll Down\"");
+			}
+			Assert.DoesNotContain("Exception", game.output);
+			Assert.NotEqual(string.Empty, Game.Part<HUDReferences>("Ideas Panel").descriptionText.text);
+		}
+	}
+
+	[Fact]
+	public void IdeasListsDataWithFewerPatternsThanRows()
+	{
+		using (Game game = Game.Started()) {
+			foreach (string id in DataModel.itemCostumes.Keys.Cast<string>().Where(id => id != "sailor").ToList()) {
+				DataModel.itemCostumes.Remove(id);
+			}
+			game.Do("click Ideas");
+			Assert.True(game.Sees("A classic black sailor suit."));
 		}
 	}
 
@@ -53,7 +72,7 @@ public class MakingTests
 			Assert.Equal(1, ((PlayerStock)DataModel.playerStock["buttons--"]).quantity);
 			Assert.Equal(17, DataModel.totalSpend);
 			game.Do("click \"Page Down\"");
-			Assert.Contains("inactive", game.Do("show \"Player Stock(Clone)\""));
+			Assert.DoesNotContain("inactive", game.Do("show \"Player Stock(Clone)\""));
 			game.Do("click \"Page Up\"");
 			Assert.Contains("active at", game.Do("show \"Player Stock(Clone)\""));
 
@@ -121,6 +140,8 @@ public class MakingTests
 			Assert.True(game.Sees("Days"));
 			game.Do("click \"Run Week\"");
 			Assert.True(game.Sees("Week not fully scheduled"));
+			game.Do("drag Relax plateNights");
+			Assert.False(game.Sees("Nights / [Relax]"));
 			game.Dismiss();
 
 			game.Do("drag Work plateDays", "click \"Job 2\"");

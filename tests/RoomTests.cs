@@ -128,8 +128,11 @@ public class RoomTests
 	public void ProgressMilestonesTickAfterTheirPriorOnesAndDraggingPans()
 	{
 		using (Game game = Game.Started()) {
-			DataModel.eventLevel = 3;
 			game.Do("click Progress", "wait 1");
+			Assert.Contains("; Tick at", game.Do("show progressComp1"));
+			Assert.DoesNotContain("Tick", game.Do("show progressComp2"));
+			DataModel.eventLevel = 3;
+			game.Do("click Progress", "click Progress", "wait 1");
 			Assert.Contains("; Tick at", game.Do("show progressComp3"));
 			Assert.DoesNotContain("Tick", game.Do("show progressComp4"));
 			Assert.DoesNotContain("Tick", game.Do("show progressTime1"));

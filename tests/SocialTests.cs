@@ -61,6 +61,9 @@ public class SocialTests
 				game.Do("click Close");
 			}
 			Assert.Contains("[Photo: Comic Market]", game.output);
+			SkeletonAnimation atEvent = Game.Part<HUDCloseUp>("Week Panel").skellyWags[0];
+			Assert.Equal("idle", atEvent.AnimationName);
+			Assert.True(atEvent.state.time > 5f);
 			Assert.Contains("You met Selene Hartt at the Comic Market.", game.output);
 			Assert.Contains("Playing Dialog STORY2", game.output);
 			Assert.Equal(0f, DataModel.friendRep[0]);

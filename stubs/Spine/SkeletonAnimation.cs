@@ -1,11 +1,21 @@
 // Stand-in for the Spine runtime's skeleton renderer: nothing is drawn; it keeps the current skin
-// and animation so that they can be shown.
+// and animation, and how long that animation has played, so that they can be shown.
 using UnityEngine;
 
 public class SkeletonAnimation : MonoBehaviour
 {
 	public Spine.Skeleton skeleton = new Spine.Skeleton();
 	public Spine.AnimationState state = new Spine.AnimationState();
+
+	public string AnimationName
+	{
+		get { return state.animation; }
+	}
+
+	void Update()
+	{
+		state.Update(Time.deltaTime);
+	}
 }
 
 namespace Spine
@@ -28,11 +38,18 @@ namespace Spine
 	{
 		public string animation = string.Empty;
 		public bool loop;
+		public float time;
 
 		public void SetAnimation(int trackIndex, string animationName, bool loop)
 		{
 			animation = animationName;
 			this.loop = loop;
+			time = 0f;
+		}
+
+		public void Update(float deltaTime)
+		{
+			time += deltaTime;
 		}
 	}
 }
