@@ -297,7 +297,7 @@ public class DataModel : MonoBehaviour
 		
 		MemoryStream memStream = new MemoryStream(System.Convert.FromBase64String(serialData));
 		
-		object outData = (object) binFormatter.Deserialize(memStream);
+		object outData = binFormatter.Deserialize(memStream);
 		
 		return outData;
 	}
@@ -353,13 +353,13 @@ public class DataModel : MonoBehaviour
 		_tempKeys = Enumerable.ToList<string>(costumeWardrobe.Keys.Cast<string>());
 		foreach(string _key in _tempKeys)
 		{
-			_saveFile["costumeWardrobe"][_key] = SerializeData((Costume) costumeWardrobe[_key]);
+			_saveFile["costumeWardrobe"][_key] = SerializeData(costumeWardrobe[_key]);
 		}
 
 		_tempKeys = Enumerable.ToList<string>(playerStock.Keys.Cast<string>());
 		foreach(string _key in _tempKeys)
 		{
-			_saveFile["playerStock"][_key] = SerializeData((PlayerStock) playerStock[_key]);
+			_saveFile["playerStock"][_key] = SerializeData(playerStock[_key]);
 		}
 		
 		_saveFile["startDate"] = SerializeData(startDate);
@@ -392,12 +392,12 @@ public class DataModel : MonoBehaviour
 		_tempKeys = Enumerable.ToList<string>(eventTickets.Keys.Cast<string>());
 		foreach(string _key in _tempKeys)
 		{
-			_saveFile["eventTickets"][_key] = SerializeData((EventTicket) eventTickets[_key]);
+			_saveFile["eventTickets"][_key] = SerializeData(eventTickets[_key]);
 		}
 		
-		_saveFile["friendRep"] = SerializeData((float[]) friendRep);
-		_saveFile["friendRepCap"] = SerializeData((float[]) friendRepCap);
-		_saveFile["friendDating"] = SerializeData((bool[]) friendDating);
+		_saveFile["friendRep"] = SerializeData(friendRep);
+		_saveFile["friendRepCap"] = SerializeData(friendRepCap);
+		_saveFile["friendDating"] = SerializeData(friendDating);
 
 		_saveFile["dressformID"] = dressformID;
 		_saveFile["wigheadID"] = wigheadID;

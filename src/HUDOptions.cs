@@ -47,8 +47,8 @@ public class HUDOptions : MonoBehaviour {
 			}
 		}
 		currentFull = Screen.fullScreen;
-		currentWidth = (int)Screen.width;
-		currentHeight = (int)Screen.height;
+		currentWidth = Screen.width;
+		currentHeight = Screen.height;
 		UpdateDisplay();
 	}
 	

@@ -1560,7 +1560,7 @@ public class MainEngine : MonoBehaviour {
     /// likes with quantity 1 adds 400. At zero likes nothing is added.
     /// </summary>
     private void BoostLikes(float quantity) {
-        float currentLikes = (float)DataModel.likes;
+        float currentLikes = DataModel.likes;
         currentLikes = currentLikes * 0.4f * quantity;
         DataModel.likes += Mathf.CeilToInt(currentLikes);
 

@@ -278,8 +278,8 @@ public class MainMenu : MonoBehaviour {
 		// Width, height and fullscreen take effect only here, not while they are being cycled in
 		// the menu.
 		Screen.SetResolution(currentWidth, currentHeight, currentFull);
-		musicSource.volume = (float) currentMusic / 10f;
-		soundSource.volume = (float) currentSound / 10f;
+		musicSource.volume = currentMusic / 10f;
+		soundSource.volume = currentSound / 10f;
 
 		SaveOptions();
 	}
@@ -305,8 +305,8 @@ public class MainMenu : MonoBehaviour {
 		// A missing key defaults to 10, which is full volume.
 		currentMusic = PlayerPrefs.GetInt("CosplayMakerMusic", 10);
 		currentSound = PlayerPrefs.GetInt("CosplayMakerSound", 10);
-		musicSource.volume = (float) currentMusic / 10f;
-		soundSource.volume = (float) currentSound / 10f;
+		musicSource.volume = currentMusic / 10f;
+		soundSource.volume = currentSound / 10f;
 		// Resolution is restored only once a fullscreen flag has been saved. SaveOptions writes
 		// all five keys together, so the 1280x720 defaults apply only if width or height were
 		// never written alongside it.

@@ -70,12 +70,12 @@ public class Popup : MonoBehaviour
 	/// </summary>
 	private void ProcessQueue() {
 				
-		string holding = (string)DataModel.popupQueue[0];
+		string holding = DataModel.popupQueue[0];
 		this.SetText(holding);
 		DataModel.popupQueue.RemoveAt(0);
 
 		// A null sprite means text only, so the text moves left into the portrait's space.
-		if ((UnityEngine.Object)DataModel.popupQueueSprite[0] == null) {
+		if (DataModel.popupQueueSprite[0] == null) {
 			this.HideImage();
 			
 		} else {
