@@ -210,7 +210,6 @@ public class DataModel : MonoBehaviour
 		friendRep[1] = 0;
 		friendRep[4] = 0;
 		
-		int skillCount = 9;
 		skillLevels = new float[skillCount];
 		
 		for(int i = 0; i < skillCount; i++)
@@ -277,17 +276,13 @@ public class DataModel : MonoBehaviour
 		}
 		
 		
-		string serialString = string.Empty;
-		
 		BinaryFormatter binFormatter = new BinaryFormatter();
 
 		MemoryStream memStream = new MemoryStream();
 
 		binFormatter.Serialize(memStream, serialObject);
 
-		serialString = System.Convert.ToBase64String(memStream.ToArray());
-		
-		return serialString;
+		return System.Convert.ToBase64String(memStream.ToArray());
 	}
 
 	private static object DeserializeData(string serialData)
@@ -297,9 +292,7 @@ public class DataModel : MonoBehaviour
 		
 		MemoryStream memStream = new MemoryStream(System.Convert.FromBase64String(serialData));
 		
-		object outData = binFormatter.Deserialize(memStream);
-		
-		return outData;
+		return binFormatter.Deserialize(memStream);
 	}
 	
 	public static void SaveGame()
@@ -425,9 +418,7 @@ public class DataModel : MonoBehaviour
 				return;
 			}
 		
-		JSONClass _saveFile = new JSONClass();
-		
-		_saveFile = JSONNode.LoadFromFile("CosplayMaker" + saveSlot.ToString() + ".sav") as JSONClass;
+		JSONClass _saveFile = JSONNode.LoadFromFile("CosplayMaker" + saveSlot.ToString() + ".sav") as JSONClass;
 		
 		if(_saveFile["version"].AsInt == 1)
 			{ 

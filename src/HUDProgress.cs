@@ -24,8 +24,6 @@ public class HUDProgress : MonoBehaviour {
     int indicatorStatueCount;
     int indicatorTotalSpend;
 
-    public HUDProgress() {}
-
 	// Use this for initialization
 	void Start () {
         // The progress camera stays off until ShowScreen switches it on.

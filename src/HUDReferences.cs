@@ -30,9 +30,6 @@ public class HUDReferences : MonoBehaviour {
     bool selectMode;
     GameObject selectTarget;
 
-    public HUDReferences() {
-    }
-
 	// Use this for initialization
 	void Start () {
         descriptionText.text = string.Empty;

@@ -65,7 +65,6 @@ public class HUDShoppingRevised : MonoBehaviour {
 	private void Init() {
 		initialized = true;
 		
-		int totalStockItems = DataModel.itemStock.Count;
 		int gridX = 0;
 		int gridY = 0;
 		float offsetX = 1.0f;

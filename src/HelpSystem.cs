@@ -9,7 +9,7 @@ public class HelpSystem : MonoBehaviour
 	// Used for initialization
 	void Start()
 	{
-		SimpleHelper.SetY(base.gameObject.transform, 15f);
+		SimpleHelper.SetY(transform, 15f);
 	}
 	
 	// Called once per frame
@@ -22,7 +22,7 @@ public class HelpSystem : MonoBehaviour
 	/// </summary>
 	public void ShowHelp(string textID)
 	{
-		SimpleHelper.SetY(base.gameObject.transform, 15f);
+		SimpleHelper.SetY(transform, 15f);
 
 		string thing = DataModel.gameEngine.GetDialogLine(textID);
 		// Both the "\N" and "\n" escapes in the dialog text become real line breaks before sizing.
@@ -32,7 +32,7 @@ public class HelpSystem : MonoBehaviour
 		this.helpText.text = DataModel.ResolveTextSize(thing, 85);
 
 		iTween.MoveTo(
-			base.gameObject, 
+			gameObject, 
 			iTween.Hash(
 				"y", 
 				0f, 
@@ -47,7 +47,7 @@ public class HelpSystem : MonoBehaviour
 	public void Close()
 	{
 		iTween.MoveTo(
-			base.gameObject, 
+			gameObject, 
 			iTween.Hash(
 				"y", 
 				15f, 

@@ -1152,7 +1152,7 @@ public class MainEngine : MonoBehaviour {
                             if (placementValue > 0) {
                                 SteamUnlockAchievment("firstContest");
 
-                                if (placementValue > 0 && currentTicket.type == 4) {
+                                if (currentTicket.type == 4) {
                                     SteamUnlockAchievment("internationalContest");
                                 }
                             }
@@ -1172,9 +1172,7 @@ public class MainEngine : MonoBehaviour {
     }
 
     public string RunEndOfWeek() {
-        string endOfWeekMessage = string.Empty;
-
-        endOfWeekMessage = "WEEK COMPLETE\n\n";
+        string endOfWeekMessage = "WEEK COMPLETE\n\n";
         // BoostProgress clamps progress to exactly 1, so reaching 1 is what marks a costume
         // finished.
         if (DataModel.currentCostume != null && DataModel.currentCostume.progress >= 1) { //Finished Costume
@@ -1306,9 +1304,7 @@ public class MainEngine : MonoBehaviour {
 				chosenCount++;
 			}
 		}
-		float tempBonus = ((tempFloat / chosenCount));
-
-		return tempBonus;
+		return tempFloat / chosenCount;
 	}
 
 	/// <summary>
@@ -1375,8 +1371,7 @@ public class MainEngine : MonoBehaviour {
     /// unlocks. Inspiration is never reduced here, so the thresholds are cumulative.
     /// </summary>
     public float NextInspirationUnlock() {
-        float returnVal = 1f;
-        float multi = (DataModel.inspirationUnlock + 1f) * returnVal;
+        float multi = DataModel.inspirationUnlock + 1f;
         multi *= multi;
 
         return multi;

@@ -10,7 +10,7 @@ public class Photos : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		SimpleHelper.SetX(base.gameObject.transform, 15f);
+		SimpleHelper.SetX(transform, 15f);
 	}
 	
 	// Update is called once per frame
@@ -23,7 +23,7 @@ public class Photos : MonoBehaviour
 		// Clicks in the first second after a photo appears are ignored.
 		if (this.photoShowing && Input.GetMouseButtonDown(0) && this.clearTimer > 1f) {
 			iTween.MoveTo(
-				base.gameObject, 
+				gameObject, 
 				iTween.Hash(
 					"x", 
 					15f, 
@@ -53,7 +53,7 @@ public class Photos : MonoBehaviour
 		
 		// Move it
 		iTween.MoveTo(
-			base.gameObject,
+			gameObject,
 			iTween.Hash(
 				"x", 
 				0f, 

@@ -40,7 +40,7 @@ public class Popup : MonoBehaviour
 			this.ProcessQueue();
 
 			iTween.MoveTo(
-				base.gameObject, 
+				gameObject, 
 				iTween.Hash(
 					"y", 
 					0f, 
@@ -114,7 +114,7 @@ public class Popup : MonoBehaviour
 			DataModel.timeModifier = 1f;
 
 			iTween.MoveTo(
-				base.gameObject, 
+				gameObject, 
 				iTween.Hash(
 					"y", 
 					-13f, 

@@ -28,7 +28,7 @@ public class ProgressIcon : MonoBehaviour
 
 		if (this.priorLink != null) {
 			// Line point 1 is relative to this icon and points at the prior icon.
-			this.linkLine.SetPosition(1, this.priorLink.transform.position - base.transform.position);
+			this.linkLine.SetPosition(1, this.priorLink.transform.position - transform.position);
 			this.priorIcon = this.priorLink.GetComponent<ProgressIcon>();
 		}
 	}

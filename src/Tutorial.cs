@@ -38,7 +38,7 @@ public class Tutorial : MonoBehaviour
 		this.showing = false;
 
 		iTween.MoveTo(
-			base.gameObject,
+			gameObject,
 			iTween.Hash(
 				"y", 
 				-6f, 
@@ -55,7 +55,7 @@ public class Tutorial : MonoBehaviour
 		this.showing = true;
 
 		iTween.MoveTo(
-			base.gameObject,
+			gameObject,
 			iTween.Hash(
 				"y", 
 				-4.5f, 
