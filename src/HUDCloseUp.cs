@@ -183,7 +183,7 @@ public class HUDCloseUp : MonoBehaviour {
 	
 		float _percentage = (timerDay / timePerDay);
 		
-		if(currentDay < 6) { // windays
+		if(currentDay < 6) { // weekdays
 			if(!dayActivityTriggered) { if(_percentage > 0.3f) {dayActivityTriggered = true; ProcessActivity(DataModel.dayTask, 0.6f, DataModel.dayTaskParam);}}
 			if(!nightActivityTriggered) { if(_percentage > 0.8f) {nightActivityTriggered = true; ProcessActivity(DataModel.nightTask, 0.4f, DataModel.nightTaskParam);}}
 		} else { // weekend
@@ -420,7 +420,7 @@ public class HUDCloseUp : MonoBehaviour {
 		currentParticle = -1;
 	}
 	
-	private void HideAllAniations() {
+	private void HideAllAnimations() {
 	}
 	
 	private void UpdateDateText() {

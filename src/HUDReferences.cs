@@ -92,7 +92,7 @@ public class HUDReferences : MonoBehaviour {
         refItem.SetActive(false);
 
         // generate stock list
-        int offset = 0;
+        int horizOffset = 0;
         int verticOffset = 0;
         refStockIconSet = new GameObject[15];
         // The 15 material icons form a grid five wide. The column index wraps after 4, giving 3
@@ -100,12 +100,12 @@ public class HUDReferences : MonoBehaviour {
         for (int i = 0; i < 15; i++) {
             tempGO = Instantiate(stockItemTemplate);
             tempGO.transform.parent = this.transform;
-            tempGO.transform.localPosition = stockItemTemplate.transform.localPosition + new Vector3(horizSpace*offset, vertSpacing*verticOffset, 0);
+            tempGO.transform.localPosition = stockItemTemplate.transform.localPosition + new Vector3(horizSpace*horizOffset, vertSpacing*verticOffset, 0);
             refStockIconSet[i] = tempGO;
             tempGO.SetActive(false);
-            offset++;
-            if (offset > 4) {
-                offset = 0;
+            horizOffset++;
+            if (horizOffset > 4) {
+                horizOffset = 0;
                 verticOffset++;
             }
         }

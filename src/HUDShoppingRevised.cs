@@ -117,7 +117,7 @@ public class HUDShoppingRevised : MonoBehaviour {
 		// There is one slot per entry in itemColors, and SetStock fills these slots from index 0.
 		// So no stock item can offer more colours than itemColors holds.
 		colorIconObjects = new GameObject[totalColors];
-		int foo = 0;
+		int colorSlot = 0;
 		foreach (DictionaryEntry browseColor in DataModel.itemColors) {
 			GameObject newItem = GameObject.Instantiate(colorButtonTemplate) as GameObject;
 			newItem.transform.parent = transform;
@@ -130,8 +130,8 @@ public class HUDShoppingRevised : MonoBehaviour {
 			newItem.SendMessage("SetCommandArgument", thisColor.id);
 			newItem.GetComponent<Renderer>().material.color = thisColor.colorData;
 			
-			colorIconObjects[foo] = newItem;
-			foo++;
+			colorIconObjects[colorSlot] = newItem;
+			colorSlot++;
 			
 			gridX2++;
 			if (gridX2 > 4) {
@@ -372,7 +372,7 @@ public class HUDShoppingRevised : MonoBehaviour {
 		}
 		
 		DataStock data = (DataStock)DataModel.itemStock[stockID];
-		int foo = 0;
+		int colorSlot = 0;
 		
 		// This is assigned before the SetColor calls below, which read it.
 		currentStockSelected = data;
@@ -403,9 +403,9 @@ public class HUDShoppingRevised : MonoBehaviour {
 			// itemColors.
 			foreach (string lookupColor in posibleColors) {
 				thisColor = (DataColor)DataModel.itemColors[lookupColor];
-				colorIconObjects[foo].SetActive(true);
-				colorIconObjects[foo].SendMessage("SetCommandArgument", thisColor.id);
-				colorIconObjects[foo].GetComponent<Renderer>().material.color = thisColor.colorData;
+				colorIconObjects[colorSlot].SetActive(true);
+				colorIconObjects[colorSlot].SendMessage("SetCommandArgument", thisColor.id);
+				colorIconObjects[colorSlot].GetComponent<Renderer>().material.color = thisColor.colorData;
 				
 				if (firstColor) {
 					// set current color to first in list
@@ -413,7 +413,7 @@ public class HUDShoppingRevised : MonoBehaviour {
 					firstColor = false;
 				}
 				
-				foo++;
+				colorSlot++;
 			}
 		}
 		
@@ -425,8 +425,8 @@ public class HUDShoppingRevised : MonoBehaviour {
 			currentColor.SetActive(false);
 			
 			foreach (DictionaryEntry posibleColor in DataModel.itemColors) {
-				colorIconObjects[foo].SetActive(false);
-				foo++;
+				colorIconObjects[colorSlot].SetActive(false);
+				colorSlot++;
 			}
 		}
 		
@@ -437,9 +437,9 @@ public class HUDShoppingRevised : MonoBehaviour {
 			// show current colors
 			foreach (string thisColorID in data.validColors) {
 				thisColor = (DataColor)DataModel.itemColors[thisColorID];
-				colorIconObjects[foo].SetActive(true);
-				colorIconObjects[foo].SendMessage("SetCommandArgument", thisColor.id);
-				colorIconObjects[foo].GetComponent<Renderer>().material.color = thisColor.colorData;
+				colorIconObjects[colorSlot].SetActive(true);
+				colorIconObjects[colorSlot].SendMessage("SetCommandArgument", thisColor.id);
+				colorIconObjects[colorSlot].GetComponent<Renderer>().material.color = thisColor.colorData;
 				
 				if (firstColor) {
 					// set current color to first in list
@@ -447,7 +447,7 @@ public class HUDShoppingRevised : MonoBehaviour {
 					firstColor = false;
 				}
 				
-				foo++;
+				colorSlot++;
 			}
 		}
 		

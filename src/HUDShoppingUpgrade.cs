@@ -49,25 +49,23 @@ public class HUDShoppingUpgrade : MonoBehaviour {
 		int totalUpgradeItems = DataModel.itemUpgrades.Count;
 		upgradeIconSet = new GameObject[totalUpgradeItems];
 		
-		// w always equals q. With seven per row, item 9 sits at row 1, column 2, an offset of
-		// (2.2, -1.1).
-		int w = 0; // objects in upgrade list
-		int x = 0; // rows
-		int y = 0; // columns
+		// With seven per row, item 9 sits at row 1, column 2, an offset of (2.2, -1.1).
+		int row = 0;
+		int column = 0;
 		float offsetX = 1.1f;
 		float offsetY = -1.1f;
 		
-		for (int q = 0; q < totalUpgradeItems; q++) {
+		for (int i = 0; i < totalUpgradeItems; i++) {
 			GameObject newItem = GameObject.Instantiate(upgradeStockItem) as GameObject;
 			newItem.transform.parent = transform;
 			newItem.transform.localPosition = upgradeStockItem.transform.localPosition + new Vector3( 
-				offsetX * y, 
-				offsetY * x, 
+				offsetX * column, 
+				offsetY * row, 
 				0);
 			
 			// upgradeSorting must hold at least as many ids as itemUpgrades has entries, and each
 			// id must be a key in itemUpgrades.
-			string upgradeID = DataModel.upgradeSorting[q];
+			string upgradeID = DataModel.upgradeSorting[i];
 			UpgradeStock thisStock = (UpgradeStock)DataModel.itemUpgrades[upgradeID];
 			
 			// squeeze text
@@ -89,14 +87,13 @@ public class HUDShoppingUpgrade : MonoBehaviour {
 			// The clone is named after the upgrade id. UpdateTicks and UpdateLocks look entries up
 			// by this name.
 			newItem.name = thisStock.id;
-			upgradeIconSet[w] = newItem;
-			w++;
+			upgradeIconSet[i] = newItem;
 			
-			y++;
-			if (y > 6) {
+			column++;
+			if (column > 6) {
 				// grid is 7 wide - increase rows
-				y = 0;
-				x++;
+				column = 0;
+				row++;
 			}
 		}
 		

@@ -58,7 +58,7 @@ public class HUDWardrobe : MonoBehaviour
 
 		// The rail must be rebuilt first, because the text list and SelectCostume both read the
 		// hangIDs array that the rebuild sizes.
-		this.RengerateWardrobe();
+		this.RegenerateWardrobe();
 		this.UpdateTextList();
 		this.wardrobeCamera.SetActive(true);
 
@@ -104,14 +104,14 @@ public class HUDWardrobe : MonoBehaviour
 
 	private void SetCurrentModal(int modalID)
 	{
-		foreach (GameObject goThing in this.hangerTextSet) {
-			goThing.SendMessage("SetModalID", modalID);
+		foreach (GameObject modalObject in this.hangerTextSet) {
+			modalObject.SendMessage("SetModalID", modalID);
 		}
 
 		this.selectBox.SendMessage("SetModalID", modalID);
 
-		foreach (GameObject goThing in this.extraModalObjects) {
-			goThing.SendMessage("SetModalID", modalID);
+		foreach (GameObject modalObject in this.extraModalObjects) {
+			modalObject.SendMessage("SetModalID", modalID);
 		}
 	}
 
@@ -232,15 +232,15 @@ public class HUDWardrobe : MonoBehaviour
 		// The rows are created once and reused; later opens only change their text.
 		this.hangerTextSet = new GameObject[this.textSize];
 
-		GameObject thing;
+		GameObject textRow;
 		for (int i = 0; i < this.textSize; i++) {
-			thing = Instantiate(this.hangerText, Vector3.zero, Quaternion.identity) as GameObject;
-			thing.transform.parent = this.transform;
+			textRow = Instantiate(this.hangerText, Vector3.zero, Quaternion.identity) as GameObject;
+			textRow.transform.parent = this.transform;
 			// Rows stack downward from the template, 0.35 units apart.
-			thing.transform.localPosition = hangerText.transform.localPosition - new Vector3(0, i * 0.35f, 0);
+			textRow.transform.localPosition = hangerText.transform.localPosition - new Vector3(0, i * 0.35f, 0);
 
-			thing.SetActive(true);
-			this.hangerTextSet[i] = thing;
+			textRow.SetActive(true);
+			this.hangerTextSet[i] = textRow;
 		}
 	}
 
@@ -291,7 +291,7 @@ public class HUDWardrobe : MonoBehaviour
 		this.UpdateTextList();
 	}
 
-	private void RengerateWardrobe()
+	private void RegenerateWardrobe()
 	{
 		this.rail.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -321,7 +321,7 @@ public class HUDWardrobe : MonoBehaviour
 		this.hangIDs = new string[costumeCount];
 		this.hangNames = new string[costumeCount];
 
-		GameObject thing;
+		GameObject hanger;
 		SpriteRenderer sr;
 
 		int iPos = 0;
@@ -331,16 +331,16 @@ public class HUDWardrobe : MonoBehaviour
 			Costume temp = DataModel.costumeWardrobe[key] as Costume;
 			// Hanger i sits i * 1.5 to the right of the template, matching the rail offset used in
 			// SelectCostume.
-			thing = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
-			thing.transform.parent = this.rail.transform;
+			hanger = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
+			hanger.transform.parent = this.rail.transform;
 
-			thing.SetActive(true);
-			sr = thing.GetComponent<SpriteRenderer>();
+			hanger.SetActive(true);
+			sr = hanger.GetComponent<SpriteRenderer>();
 			sr.sprite = this.GetSpriteByName(temp.reference.id);
 			// Later hangers draw over earlier ones where they overlap.
 			sr.sortingOrder = iPos;
 
-			this.hangerItemSet[iPos] = thing;
+			this.hangerItemSet[iPos] = hanger;
 			this.hangIDs[iPos] = temp.reference.id;
 			this.hangNames[iPos] = temp.reference.name;
 
@@ -348,45 +348,45 @@ public class HUDWardrobe : MonoBehaviour
 		}
 
 		if (!this.selectMode) {
-			thing = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
-			thing.transform.parent = this.rail.transform;
+			hanger = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
+			hanger.transform.parent = this.rail.transform;
 
-			thing.SetActive(true);
-			sr = thing.GetComponent<SpriteRenderer>();
+			hanger.SetActive(true);
+			sr = hanger.GetComponent<SpriteRenderer>();
 			sr.sprite = DataModel.basicHangarSprites[0];
 			sr.sortingOrder = iPos;
 
-			this.hangerItemSet[iPos] = thing;
+			this.hangerItemSet[iPos] = hanger;
 			this.hangIDs[iPos] = "Basic01";
 			this.hangNames[iPos] = "Basic Outfit";
 
 			if (gameEngine.UpgradeUnlocked("outfit2")) {
 				// The position advances only for an unlocked outfit, so the slots stay contiguous.
 				iPos++;
-				thing = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
-				thing.transform.parent = this.rail.transform;
+				hanger = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
+				hanger.transform.parent = this.rail.transform;
 
-				thing.SetActive(true);
-				sr = thing.GetComponent<SpriteRenderer>();
+				hanger.SetActive(true);
+				sr = hanger.GetComponent<SpriteRenderer>();
 				sr.sprite = DataModel.basicHangarSprites[1];
 				sr.sortingOrder = iPos;
 
-				this.hangerItemSet[iPos] = thing;
+				this.hangerItemSet[iPos] = hanger;
 				this.hangIDs[iPos] = "basic02";
 				this.hangNames[iPos] = "Dress Outfit";
 			}
 
 			if (gameEngine.UpgradeUnlocked("outfit3")) {
 				iPos++;
-				thing = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
-				thing.transform.parent = this.rail.transform;
+				hanger = Instantiate(this.hangerItem, this.hangerItem.transform.position + new Vector3(iPos * this.costumeSpacing, 0, 0), Quaternion.identity) as GameObject;
+				hanger.transform.parent = this.rail.transform;
 
-				thing.SetActive(true);
-				sr = thing.GetComponent<SpriteRenderer>();
+				hanger.SetActive(true);
+				sr = hanger.GetComponent<SpriteRenderer>();
 				sr.sprite = DataModel.basicHangarSprites[2];
 				sr.sortingOrder = iPos;
 
-				this.hangerItemSet[iPos] = thing;
+				this.hangerItemSet[iPos] = hanger;
 				this.hangIDs[iPos] = "basic03";
 				this.hangNames[iPos] = "Lolita Outfit";
 			}
@@ -398,15 +398,15 @@ public class HUDWardrobe : MonoBehaviour
 	/// </summary>
 	private Sprite GetSpriteByName(string costumeID)
 	{
-		Sprite thing = null;
+		Sprite hangerSprite = null;
 
-		foreach (Sprite sprInline in DataModel.costumeHangarsSprites) {
-			if (sprInline.name == costumeID) {
-				thing = sprInline;
+		foreach (Sprite sprite in DataModel.costumeHangarsSprites) {
+			if (sprite.name == costumeID) {
+				hangerSprite = sprite;
 			}
 		}
 
-		return thing;
+		return hangerSprite;
 	}
 
 	/// <summary>

@@ -24,12 +24,12 @@ public class HelpSystem : MonoBehaviour
 	{
 		SimpleHelper.SetY(transform, 15f);
 
-		string thing = DataModel.gameEngine.GetDialogLine(textID);
+		string helpLine = DataModel.gameEngine.GetDialogLine(textID);
 		// Both the "\N" and "\n" escapes in the dialog text become real line breaks before sizing.
-		thing = thing.Replace("\\N", "\n");
-		thing = thing.Replace("\\n", "\n");
+		helpLine = helpLine.Replace("\\N", "\n");
+		helpLine = helpLine.Replace("\\n", "\n");
 
-		this.helpText.text = DataModel.ResolveTextSize(thing, 85);
+		this.helpText.text = DataModel.ResolveTextSize(helpLine, 85);
 
 		iTween.MoveTo(
 			gameObject, 

@@ -18,7 +18,7 @@ public class MainMenu : MonoBehaviour {
 	private float optionSelectStartY;
 
 	public GameObject optionMenu;
-	private float optionMenuStartY;
+	private float optionMenuStartX;
 
 	public Text[] optionValueTextSet;
 
@@ -45,7 +45,7 @@ public class MainMenu : MonoBehaviour {
 		Cursor.visible = true;
 		startSelectY = menuSelect.transform.localPosition.y;
 		mainMenuStartX = mainMenu.transform.position.x;
-		optionMenuStartY = optionMenu.transform.position.x;
+		optionMenuStartX = optionMenu.transform.position.x;
 		optionSelectStartY = optionMenuSelect.transform.localPosition.y;
 		// Slow endless back-and-forth drift of this object, 0.1 units on x and y, 30 seconds per
 		// leg.
@@ -173,13 +173,13 @@ public class MainMenu : MonoBehaviour {
 	public void hideOptionMenu()
 	{
 		iTween.Stop(optionMenuSelect);
-		iTween.MoveTo(optionMenu, iTween.Hash("x", optionMenuStartY, "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
+		iTween.MoveTo(optionMenu, iTween.Hash("x", optionMenuStartX, "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
 	}
 
 	public void showOptionMenu()
 	{
 		iTween.Stop(optionMenuSelect);
-		iTween.MoveTo(optionMenu, iTween.Hash("x", optionMenuStartY - 7f, "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
+		iTween.MoveTo(optionMenu, iTween.Hash("x", optionMenuStartX - 7f, "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
 	}
 
 	public void moveOptionSelect(float moveValue)

@@ -12,7 +12,7 @@ public class MusicEngine : MonoBehaviour
 	AudioSource musicSource;
 
 	int currentMode = -1;
-	int currenTrack = -1;
+	int currentTrack = -1;
 
 	// Use this for initialization
 	void Awake () 
@@ -26,10 +26,10 @@ public class MusicEngine : MonoBehaviour
 		if(currentMode == 1
 			&& !musicSource.isPlaying)
 		{
-			int newTrack = currenTrack;
+			int newTrack = currentTrack;
 			// Rerolls until the track differs from the last one. With a single clip the loop is
 			// skipped and that clip repeats.
-			while(newTrack == currenTrack && activeBGM.Length > 1)
+			while(newTrack == currentTrack && activeBGM.Length > 1)
 			{
 				newTrack = Random.Range(0, activeBGM.Length);
 			}
@@ -37,14 +37,14 @@ public class MusicEngine : MonoBehaviour
 			musicSource.clip = activeBGM[newTrack];
 			musicSource.Play();
 			currentMode = 1;
-			currenTrack = newTrack;
+			currentTrack = newTrack;
 		}
 
 		if(currentMode == 2
 			&& !musicSource.isPlaying)
 		{
-			int newTrack = currenTrack;
-			while(newTrack == currenTrack && passiveBGM.Length > 1)
+			int newTrack = currentTrack;
+			while(newTrack == currentTrack && passiveBGM.Length > 1)
 			{
 				newTrack = Random.Range(0, passiveBGM.Length);
 			}
@@ -52,7 +52,7 @@ public class MusicEngine : MonoBehaviour
 			musicSource.clip = passiveBGM[newTrack];
 			musicSource.Play();
 			currentMode = 2;
-			currenTrack = newTrack;
+			currentTrack = newTrack;
 		}
 	}
 
@@ -67,7 +67,7 @@ public class MusicEngine : MonoBehaviour
 			musicSource.clip = activeBGM[newTrack];
 			musicSource.Play();
 			currentMode = 1;
-			currenTrack = newTrack;
+			currentTrack = newTrack;
 		}
 	}
 
@@ -80,7 +80,7 @@ public class MusicEngine : MonoBehaviour
 			musicSource.clip = passiveBGM[newTrack];
 			musicSource.Play();
 			currentMode = 2;
-			currenTrack = newTrack;
+			currentTrack = newTrack;
 		}
 	}
 
@@ -88,7 +88,7 @@ public class MusicEngine : MonoBehaviour
 	{
 		musicSource.Stop();
 		currentMode = -1;
-		currenTrack = -1;
+		currentTrack = -1;
 	}
 
 	public void SetVolume(float volumeLevel)

@@ -65,16 +65,16 @@ public class Schedule : MonoBehaviour
 			this.costumeLocked = true;
 		} else {
 			bool missing = false;
-			DataCostume types = DataModel.currentCostume.reference;
-			for (int i = 0; i < types.componentCount; i++) {
+			DataCostume costume = DataModel.currentCostume.reference;
+			for (int i = 0; i < costume.componentCount; i++) {
 				// Stock is keyed "stock-color", and a missing entry counts as short.
-				string key = types.componentStock[i] + "-" + types.componentColor[i];
+				string key = costume.componentStock[i] + "-" + costume.componentColor[i];
 
 				PlayerStock pStock = DataModel.playerStock[key] as PlayerStock;
 				if (pStock == null) {
 					missing = true;
 					Debug.Log("Missing " + key);
-				} else if (pStock.quantity < types.componentQuantity[i]) {
+				} else if (pStock.quantity < costume.componentQuantity[i]) {
 					missing = true;
 					Debug.Log("Missing " + key);
 				}

@@ -87,15 +87,15 @@ public class Tutorial : MonoBehaviour
 
 			if (DataModel.currentCostume != null) {
 				missing = false;
-				DataCostume types = DataModel.currentCostume.reference;
+				DataCostume costume = DataModel.currentCostume.reference;
 
-				for (int i = 0; i < types.componentCount; i++) {
-					string key = types.componentStock[i] + "-" + types.componentColor[i];
+				for (int i = 0; i < costume.componentCount; i++) {
+					string key = costume.componentStock[i] + "-" + costume.componentColor[i];
 
 					PlayerStock pStock = DataModel.playerStock[key] as PlayerStock;
 					if (pStock == null) {
 						missing = true;
-					} else if (pStock.quantity < types.componentQuantity[i]) {
+					} else if (pStock.quantity < costume.componentQuantity[i]) {
 						missing = true;
 					}
 				}
