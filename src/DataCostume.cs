@@ -14,7 +14,7 @@ public class DataCostume {
 	public string spine;
 	public bool unlocked;
 
-	public int[] skillLevels = new int[9];
+	public int[] skillLevels = new int[DataModel.skillCount];
 
 	public string[] componentStock = new string[15];
 	public string[] componentColor = new string[15];
@@ -30,9 +30,9 @@ public class DataCostume {
 		this.unlocked = unlocked;
 	}
 
-	// Costumes that need the props skill (index 4) are held with a prop.
+	// Costumes that need the props skill are held with a prop.
 	public bool prop {
-		get { return skillLevels[4] > 0; }
+		get { return skillLevels[(int)DataModel.Skills.props] > 0; }
 	}
 
 	/// <summary>

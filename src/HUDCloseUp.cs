@@ -198,17 +198,17 @@ public class HUDCloseUp : MonoBehaviour {
 	/// 6 or 7, giving a 50% chance on Saturday or Sunday.
 	/// </summary>
 	public void GenerateRandomEvents() {
-		if(DataModel.dayTask != 4) {
+		if(DataModel.dayTask != (int)DataModel.Activity.socialmedia) {
 			dayRandom = Random.Range(1,11);
 			if(dayRandom >= 6) {dayRandom = -1;}
 		}
 		
-		if(DataModel.nightTask != 4) {
+		if(DataModel.nightTask != (int)DataModel.Activity.socialmedia) {
 			nightRandom = Random.Range(1, 11);
 			if(nightRandom >= 6) {nightRandom = -1;}
 		}
 		
-		if(DataModel.weekendTask != 6 && DataModel.weekendTask != 4) {
+		if(DataModel.weekendTask != (int)DataModel.Activity.convention && DataModel.weekendTask != (int)DataModel.Activity.socialmedia) {
 			weekendRandom = Random.Range(6, 10);
 			if(weekendRandom >= 8) {weekendRandom = -1;}
 		}
@@ -276,12 +276,12 @@ public class HUDCloseUp : MonoBehaviour {
 		}
 		
 		switch(_targetActivity) {
-			case 0:
+			case (int)DataModel.Activity.make:
 				SetCostumes(DataModel.normalOutfit);
 				sewingMachine.sprite = sewingSet[DataModel.sewingMachineLevel];
 				_animationSet = 12;
 				break;
-			case 1:
+			case (int)DataModel.Activity.work:
 				SetCostumes(DataModel.normalOutfit);
 				switch(_localParam) {
 					// A parameter of -1 uses the same animation as 0 and 1.
@@ -301,26 +301,26 @@ public class HUDCloseUp : MonoBehaviour {
 						break;
 				}
 				break;
-			case 2:
+			case (int)DataModel.Activity.relax:
 				SetCostumes(DataModel.normalOutfit);
 				_animationSet = 10;
 				break;
-			case 3:
+			case (int)DataModel.Activity.research:
 				SetCostumes(DataModel.normalOutfit);
 				_animationSet = 7;
 				_particleSet = 0;
 				break;
-			case 4:
+			case (int)DataModel.Activity.socialmedia:
 				SetCostumes(DataModel.normalOutfit);
 				_animationSet = 7;
 				_particleSet = 1;
 				break;
-			case 5:
+			case (int)DataModel.Activity.friends:
 				SetCostumes(DataModel.normalOutfit);
 				_animationSet = 7;
 				_particleSet = 2;
 				break;
-			case 6:
+			case (int)DataModel.Activity.convention:
 				switch(_localParam) {
 					case 0:
 						_animationSet = 11;

@@ -199,9 +199,8 @@ public class HUDShoppingUpgrade : MonoBehaviour {
 	
 	// custom action for upgrades
 	private void RunUpgrade(string upgradeID) {
-		// Ids not listed here only get the unlocked flag set in Buy. BoostSkill's first argument
-		// is the skill index: 0 sewing, 1 patterns, 2 leather work, 3 armor, 4 props, 5 painting,
-		// 6 electronics, 7 wig making, 8 makeup. Magazines add 0.05 and books add 0.1.
+		// Ids not listed here only get the unlocked flag set in Buy. Magazines add 0.05 and books
+		// add 0.1.
 		switch (upgradeID) {
 			
 			case "dressform":
@@ -238,92 +237,92 @@ public class HUDShoppingUpgrade : MonoBehaviour {
 				break;
 			
 			case "sewingmag":
-				DataModel.gameEngine.BoostSkill(0, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.sewing, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the sewing magazine. [5% bonus to sewing skill]");
 				break;
 			
 			case "sewingbook":
-				DataModel.gameEngine.BoostSkill(0, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.sewing, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the sewing book. [10% bonus to sewing skill]");
 				break;
 			
 			case "patternmag":
-				DataModel.gameEngine.BoostSkill(1, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.patterns, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the patterns magazine. [5% bonus to patterns skill]");
 				break;
 			
 			case "patternbook":
-				DataModel.gameEngine.BoostSkill(1, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.patterns, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the patterns book. [10% bonus to patterns skill]");
 				break;
 				
 			case "leathermag":
-				DataModel.gameEngine.BoostSkill(2, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.leather, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the leather work magazine. [5% bonus to leather work skill]");
 				break;
 			
 			case "leatherbook":
-				DataModel.gameEngine.BoostSkill(2, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.leather, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the leather work book. [10% bonus to leather work skill]");
 				break;
 			
 			case "armormag":
-				DataModel.gameEngine.BoostSkill(3, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.armor, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the armor magazine. [5% bonus to armor skill]");
 				break;
 			
 			case "armorbook":
-				DataModel.gameEngine.BoostSkill(3, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.armor, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the armor book. [10% bonus to armor skill]");
 				break;
 			
 			case "propmag":
-				DataModel.gameEngine.BoostSkill(4, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.props, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the props magazine. [5% bonus to props skill]");
 				break;
 			
 			case "propbook":
-				DataModel.gameEngine.BoostSkill(4, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.props, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the props book. [10% bonus to props skill]");
 				break;
 			
 			case "paintmag":
-				DataModel.gameEngine.BoostSkill(5, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.painting, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the painting magazine. [5% bonus to painting skill]");
 				break;
 			
 			case "paintbook":
-				DataModel.gameEngine.BoostSkill(5, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.painting, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the painting book. [10% bonus to painting skill]");
 				break;
 				
 			case "elecmag":
-				DataModel.gameEngine.BoostSkill(6, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.electronics, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the electronics magazine. [5% bonus to electronics skill]");
 				break;
 			
 			case "elecbook":
-				DataModel.gameEngine.BoostSkill(6, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.electronics, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the electronics book. [10% bonus to electronics skill]");
 				break;
 			
 			case "wigmag":
-				DataModel.gameEngine.BoostSkill(7, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.wig, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the wig making magazine. [5% bonus to wig making skill]");
 				break;
 			
 			case "wigbook":
-				DataModel.gameEngine.BoostSkill(7, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.wig, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the wig making book. [10% bonus to wig making skill]");
 				break;
 			
 			case "makeupmag":
-				DataModel.gameEngine.BoostSkill(8, 0.05f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.makeup, 0.05f);
 				DataModel.gameEngine.ShowPopup("You read the makeup magazine. [5% bonus to makeup skill]");
 				break;
 			
 			case "makeupbook":
-				DataModel.gameEngine.BoostSkill(8, 0.1f);
+				DataModel.gameEngine.BoostSkill((int)DataModel.Skills.makeup, 0.1f);
 				DataModel.gameEngine.ShowPopup("You read the makeup book. [10% bonus to makeup skill]");
 				break;
 				

@@ -793,7 +793,7 @@ public class MainEngine : MonoBehaviour {
         string labelText = string.Empty;
         string scriptName = string.Empty;
         switch (activityNum) {
-            case 0:
+            case (int)DataModel.Activity.make:
                 //MakeCostume
                 if (param > 0) { //Param determines crafty or not
                     maxRandom = 13;
@@ -801,19 +801,19 @@ public class MainEngine : MonoBehaviour {
 
                 labelText = "MAKE";
                 break;
-            case 1:
+            case (int)DataModel.Activity.work:
                 //Work
                 labelText = "WORK";
                 break;
-            case 2:
+            case (int)DataModel.Activity.relax:
                 //Relax
                 labelText = "RELAX";
                 break;
-            case 3:
+            case (int)DataModel.Activity.research:
                 //Research
                 labelText = "RESEARCH";
                 break;
-            case 5:
+            case (int)DataModel.Activity.friends:
                 //Social
                 labelText = "FRIEND";
                 scriptName = DataModel.CharName(param);
@@ -913,7 +913,7 @@ public class MainEngine : MonoBehaviour {
         #region SwitchIndividual
 
         switch(activityNum) {
-			case 0:
+			case (int)DataModel.Activity.make:
 				//MakeCostume
                 float bonusTotal = Mathf.Max(-2, AverageBonus(DataModel.currentCostume.reference));  //Max of -2 or bonus total, assuming player can't get -3
                 float laborCost = 1f;
@@ -946,7 +946,7 @@ public class MainEngine : MonoBehaviour {
 				DrainStamina (staminaDrainRate * length);
                 BoostSkill(GetRandomSkill(true), skillGrowthRate * length);
 				break;
-			case 1:
+			case (int)DataModel.Activity.work:
 				//JobSlot
 				switch (param) {
 					// Unlisted job values fall through to the first job's rates. These writes
@@ -978,19 +978,19 @@ public class MainEngine : MonoBehaviour {
 
                 ShowNotification("Money Boosted, Energy Drained");
 				break;
-			case 2:
+			case (int)DataModel.Activity.relax:
 				//Relaxing
 				BoostStamina ((staminaDrainRate * length) * 2);		//Boost double a normal DrainRate
 				BoostInspiration (inspirationGrowth * length);
 
                 ShowNotification("Energy & Inspiration Boosted");
 				break;
-			case 3:
+			case (int)DataModel.Activity.research:
 				//Studying
 				BoostSkill(GetRandomSkill(false), skillGrowthRate * length * 2);
                 ShowNotification("Skill Boosted");
 				break;
-			case 4:
+			case (int)DataModel.Activity.socialmedia:
 	            //Random Event
 	            int eventRand =  UnityEngine.Random.Range (0, 10);
                 int eventNumber = eventRand + 1;
@@ -1027,17 +1027,16 @@ public class MainEngine : MonoBehaviour {
 						break;
 				}
                 break;
-            case 5:
+            case (int)DataModel.Activity.friends:
 				//Social
 				BoostSocialLink (socialGrowth * length, param); 
 				break;
-            case 6:
+            case (int)DataModel.Activity.convention:
                 //Attending Event
-                int currentDay = (int)DataModel.currentDate.DayOfWeek;
                 string flagID = string.Empty;
 
-                switch (currentDay) {
-                    case 6: //Event day (saturday)
+                switch (DataModel.currentDate.DayOfWeek) {
+                    case DayOfWeek.Saturday: //Event day (saturday)
                         // The event key is year, month and day joined by dashes with no zero
                         // padding. The lookup on the results day only finds the ticket if
                         // eventTickets uses this same format.
@@ -1048,7 +1047,7 @@ public class MainEngine : MonoBehaviour {
 
                         StoryManager.EventCheck(flagID, 1, -1);
 		                break;
-                    case 0: //Day after the event (sunday) - Contest Results
+                    case DayOfWeek.Sunday: //Day after the event (sunday) - Contest Results
                         // Results are judged the day after, so the ticket is looked up by the
                         // previous day's key.
                         System.DateTime yesterday = DataModel.currentDate.AddDays(-1);
@@ -1257,13 +1256,13 @@ public class MainEngine : MonoBehaviour {
 
     /// <summary>
     /// Returns a random skill index whose level is above zero, taken from the current costume's
-    /// requirements or from the player's own levels. chosenSkills has nine slots, so skillCount
-    /// must not exceed nine. When no skill qualifies, the roll is 0 and index 0 comes back.
+    /// requirements or from the player's own levels. When no skill qualifies, the roll is 0 and
+    /// index 0 comes back.
     /// </summary>
     public int GetRandomSkill(bool currentCostumeOnly) {
         int returnVal = 0;
         int chosenListCount = 0;
-        int[] chosenSkills = new int[9];
+        int[] chosenSkills = new int[DataModel.skillCount];
 
         if (currentCostumeOnly) {
             DataCostume bonusCostume = DataModel.currentCostume.reference;

@@ -95,12 +95,12 @@ public class Schedule : MonoBehaviour
 		
 		if (DataModel.eventTickets.ContainsKey(dateKey)) {
 			EventTicket eventCheck = DataModel.eventTickets[dateKey] as EventTicket;
-			// Only status 1 locks the weekend, setting task 6 with the event's type as the
-			// parameter.
+			// Only status 1 locks the weekend, setting the convention task with the event's type as
+			// the parameter.
 			if (eventCheck.status == 1) {			
 				this.weekendLocked = true;
 				this.weekend.text = "Weekend\n[" + eventCheck.GetEventName() + "]";
-				DataModel.weekendTask = 6;
+				DataModel.weekendTask = (int)DataModel.Activity.convention;
 				DataModel.weekendTaskParam = eventCheck.type;
 			}
 		}
@@ -117,30 +117,30 @@ public class Schedule : MonoBehaviour
 
 		switch (sections[0]) {
 			case "MakeCostume":
-				newValue = 0;
+				newValue = (int)DataModel.Activity.make;
 				if (this.costumeLocked) {
 					return;
 				}
 				this.gameEngine.gameHUD.ShowMakeScreen(sections[1]);
 				break;
 			case "Work":
-				newValue = 1;
+				newValue = (int)DataModel.Activity.work;
 				if (this.workLocked) {
 					return;
 				}
 				this.gameEngine.gameHUD.ShowJobScreen(sections[1]);
 				break;
 			case "Relax":
-				newValue = 2;
+				newValue = (int)DataModel.Activity.relax;
 				break;
 			case "Research":
-				newValue = 3;
+				newValue = (int)DataModel.Activity.research;
 				break;
 			case "Social Media":
-				newValue = 4;
+				newValue = (int)DataModel.Activity.socialmedia;
 			break;
 			case "Friends":
-				newValue = 5;
+				newValue = (int)DataModel.Activity.friends;
 				this.gameEngine.gameHUD.ShowContactsScreenSelect(sections[1]);
 				break;
 		}
